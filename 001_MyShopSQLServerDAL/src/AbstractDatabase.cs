@@ -1,0 +1,11 @@
+using System.Data.SqlClient;
+
+namespace MyShop.SQLServerDAL
+{
+    public abstract class AbstractDatabase
+    {
+        public AbstractDatabase()
+        {
+        }
+    }
+}

@@ -1,0 +1,229 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using MyShop.IDAL;
+using MyShop.Model;
+
+namespace MyShop.SQLServerDAL
+{
+    public class ProductKinds : IProductKinds
+    {
+        /// <summary>
+        /// 当前配置信息
+        /// </summary>
+        private ConfigInfo configInfo = new ConfigInfo();
+
+        /// <summary>
+        /// 数据表名称
+        /// </summary>
+        private string tableName = "Obsavia_ProductKinds";
+        /// <summary>
+        /// 初始化
+        /// </summary>
+        public ProductKinds()
+        {
+            if (!string.IsNullOrEmpty(configInfo.TablePrefix.Trim())) tableName = configInfo.TablePrefix + "ProductKinds";
+        }
+	    #region 增、删、改、查
+		/// <summary>
+		/// 增加一个模型。返回新增的ID。
+		/// </summary>
+		/// <param name="model">实体</param>
+        public int Add(ProductKindsInfo model)
+        {
+            if (model == null)
+            {
+                return -1;
+            }
+            int result;
+			string sql="insert into " + tableName + "(ProductKindName,productKindIntro,IsDisabled,OrderId) values(@ProductKindName,@productKindIntro,@IsDisabled,@OrderId) ; SELECT @@IDENTITY  ";
+			SqlParameter[] parameters = {
+					new SqlParameter("@ProductKindName", SqlDbType.NVarChar),
+					new SqlParameter("@productKindIntro", SqlDbType.NVarChar),
+					new SqlParameter("@IsDisabled", SqlDbType.TinyInt),
+					new SqlParameter("@OrderId", SqlDbType.Int)};
+			parameters[0].Value = model.ProductKindName;
+			parameters[1].Value = model.ProductKindIntro;
+			parameters[2].Value = model.IsDisabled;
+			parameters[3].Value = model.OrderId;
+            try
+            {
+				result = Convert.ToInt32(Database.ExecuteDataSet(sql, parameters).Tables[0].Rows[0][0]);
+            }
+            catch
+            {
+                result = -1;
+            }
+            return result;
+        }
+        /// <summary>
+        /// 删除
+        /// </summary>
+        public int Delete(string filter)
+        {
+            int rows = -1;
+            string sql = "delete from " + tableName;
+            if (!string.IsNullOrEmpty(filter.Trim()))
+            {
+                sql = sql + "  where  " + filter;
+
+            }
+
+            try
+            {
+                rows = Database.ExecuteNonQuery(sql);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+            return rows;
+        }
+        /// <summary>
+        /// 判断是否存在
+        /// </summary>
+        /// <returns>布尔</returns>
+        public bool Exist(string filter)
+        {
+            bool result = false;
+            string sql = "select * from " + tableName;
+            if (!string.IsNullOrEmpty(filter.Trim()))
+            {
+                sql = sql + "  where  " + filter;
+
+            }
+            try
+            {
+                DataSet ds = new DataSet();
+                ds = Database.ExecuteDataSet(sql);
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    result= true;
+                }
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+            return result;
+        }
+        /// <summary>
+        /// 获取数据集
+        /// </summary>
+        /// <returns>数据集</returns>
+        public DataSet GetDataSet()
+        {
+            string sql = "select * from " + tableName ;
+            DataSet ds = new DataSet();
+            try
+            {
+                ds = Database.ExecuteDataSet(sql);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+            return ds;
+        }
+
+        /// <summary>
+        /// 根据 条件表达式 获取数据集
+        /// </summary>
+        /// <param name="filter">条件表达式</param>
+        /// <returns>数据集</returns>
+        public DataSet GetDataSet(string filter)
+        {
+            if (string.IsNullOrEmpty(filter))
+                return null;
+            string sql = "select * from " + tableName + " where " + filter;
+            DataSet ds = new DataSet();
+            try
+            {
+                ds = Database.ExecuteDataSet(sql);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+            return ds;
+        }
+
+        /// <summary>
+        /// 从数据行生成实体
+        /// </summary>
+        /// <param name="dr">数据行</param>
+        /// <returns>数据实体</returns>
+        public ProductKindsInfo GetModel(DataRow dr)
+        {
+            if (dr == null)
+                return null;
+            ProductKindsInfo model = new ProductKindsInfo();
+			if (dr["ProductKindId"].ToString() != "")
+				model.ProductKindId = Convert.ToInt32(dr["ProductKindId"]);
+			if (dr["ProductKindName"].ToString() != "")
+				model.ProductKindName = dr["ProductKindName"].ToString();
+			if (dr["productKindIntro"].ToString() != "")
+				model.ProductKindIntro = dr["productKindIntro"].ToString();
+			if (dr["OrderID"].ToString() != "")
+				model.OrderId = Convert.ToInt32(dr["OrderID"]);
+			if (dr["IsDisabled"].ToString() != "")
+				model.IsDisabled = Convert.ToInt32(dr["IsDisabled"]);
+
+            return model;
+        }
+        /// <summary>
+        /// 执行SQL语句
+        /// </summary>
+        /// <param name="sql">SQL语句</param>
+        /// <returns>数据集</returns>
+        public DataSet Query(string sql)
+        {
+            if (string.IsNullOrEmpty(sql))
+                return null;
+            DataSet ds = new DataSet();
+            try
+            {
+                ds = Database.ExecuteDataSet(sql);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+            return ds;
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        /// <param name="model">实体</param>
+        /// <param name="filter">条件表达式</param>
+        /// <returns>更新的数据行数</returns>
+        public int Update(ProductKindsInfo model,string filter)
+        {
+            if (string.IsNullOrEmpty(filter))
+            {
+                throw new Exception("The 'filter' can not be null!");
+            }
+            int result;
+            string sql = "update " + tableName + " set ProductKindName=@ProductKindName,productKindIntro=@productKindIntro,IsDisabled=@IsDisabled,OrderId=@OrderId  where " + filter;
+			SqlParameter[] parameters = {
+					new SqlParameter("@ProductKindName", SqlDbType.NVarChar),
+					new SqlParameter("@productKindIntro", SqlDbType.NVarChar),
+					new SqlParameter("@IsDisabled", SqlDbType.TinyInt),
+					new SqlParameter("@OrderId", SqlDbType.Int)};
+			parameters[0].Value = model.ProductKindName;
+			parameters[1].Value = model.ProductKindIntro;
+			parameters[2].Value = model.IsDisabled;
+			parameters[3].Value = model.OrderId;
+            try
+            {
+				result = Database.ExecuteNonQuery(sql, parameters);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+            return result;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,224 @@
+using System;
+using System.Reflection;
+using System.Configuration;
+
+namespace MyShop.DALFactory
+{
+	/// <summary>
+	/// Chooses the SQL Server or Access data assembly from configuration and builds the data
+	/// objects by reflection. Every Create method returns a new instance on each call and needs a
+	/// public parameterless constructor on the target class.
+	/// </summary>
+	public class DataAccess
+	{
+		public DataAccess()
+		{
+		}
+
+        /// <summary>
+        /// Holds both the assembly name and the namespace of the concrete data classes. The static
+        /// constructor sets it once, before any factory method runs.
+        /// </summary>
+        protected static string path;
+        static DataAccess()
+        {
+            // AppSettings returns null when the "Database" key is absent, so ToLower throws here,
+            // and every later call to this class fails with a TypeInitializationException for the
+            // rest of the AppDomain's life.
+            if (ConfigurationManager.AppSettings["Database"].ToLower().Trim() == "sql")
+            {
+                path = "MyShop.SQLServerDAL";
+            }
+            else
+            {
+                path = "MyShop.AccessDAL";
+            }
+        }
+        //抽象工厂消除命名空间引用
+		public static MyShop.IDAL.IUser       CreateUser()
+		{		
+			// The full type name is the assembly name plus the class name. For example,
+			// "MyShop.SQLServerDAL" + ".User" gives "MyShop.SQLServerDAL.User", so each data
+			// assembly must keep its classes in a namespace equal to its assembly name.
+			string ClassNamespace = path + ".User";
+			// CreateInstance returns null rather than throwing when no type of that full name
+			// exists, so a misnamed class reaches the caller as null. Assembly.Load throws if the
+			// assembly itself cannot be found.
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			// The cast throws InvalidCastException if the loaded class does not implement the
+			// interface.
+			return (MyShop.IDAL.IUser)objType;
+		}
+		public static MyShop.IDAL.IProduct       CreateProduct()
+		{		
+			string ClassNamespace = path + ".Product";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IProduct)objType;
+		}
+		public static MyShop.IDAL.ICart       CreateCart()
+		{		
+			string ClassNamespace = path + ".Cart";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.ICart)objType;
+		}
+		public static MyShop.IDAL.IDeliverType       CreateDeliverType()
+		{		
+			string ClassNamespace = path + ".DeliverType";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IDeliverType)objType;
+		}
+		public static MyShop.IDAL.IProducer       CreateProducer()
+		{		
+			string ClassNamespace = path + ".Producer";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IProducer)objType;
+		}
+		public static MyShop.IDAL.IOrder       CreateOrder()
+		{		
+			string ClassNamespace = path + ".Order";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IOrder)objType;
+		}
+		public static MyShop.IDAL.IOrderItem       CreateOrderItem()
+		{		
+			string ClassNamespace = path + ".OrderItem";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IOrderItem)objType;
+		}
+		public static MyShop.IDAL.IPaymentType       CreatePaymentType()
+		{		
+			string ClassNamespace = path + ".PaymentType";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IPaymentType)objType;
+		}
+		public static MyShop.IDAL.IUserGroup       CreateUserGroup()
+		{		
+			string ClassNamespace = path + ".UserGroup";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IUserGroup)objType;
+		}
+		public static MyShop.IDAL.ICategory       CreateCategory()
+		{		
+			string ClassNamespace = path + ".Category";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.ICategory)objType;
+		}
+		public static MyShop.IDAL.IProductKinds       CreateProductKinds()
+		{		
+			string ClassNamespace = path + ".ProductKinds";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IProductKinds)objType;
+		}
+		public static MyShop.IDAL.IAnnounce       CreateAnnounce()
+		{		
+			string ClassNamespace = path + ".Announce";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IAnnounce)objType;
+		}
+		public static MyShop.IDAL.IConfig       CreateConfig()
+		{		
+			string ClassNamespace = path + ".Config";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IConfig)objType;
+		}
+		public static MyShop.IDAL.ICity       CreateCity()
+		{		
+			string ClassNamespace = path + ".City";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.ICity)objType;
+		}
+		public static MyShop.IDAL.IPayment       CreatePayment()
+		{		
+			string ClassNamespace = path + ".Payment";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IPayment)objType;
+		}
+		public static MyShop.IDAL.IBank       CreateBank()
+		{		
+			string ClassNamespace = path + ".Bank";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IBank)objType;
+		}
+		public static MyShop.IDAL.IBankrollItem       CreateBankrollItem()
+		{		
+			string ClassNamespace = path + ".BankrollItem";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IBankrollItem)objType;
+		}
+		public static MyShop.IDAL.IDeliverItem       CreateDeliverItem()
+		{		
+			string ClassNamespace = path + ".DeliverItem";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IDeliverItem)objType;
+		}
+		public static MyShop.IDAL.IInvoiceItem       CreateInvoiceItem()
+		{		
+			string ClassNamespace = path + ".InvoiceItem";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IInvoiceItem)objType;
+		}
+		public static MyShop.IDAL.IChannel       CreateChannel()
+		{		
+			string ClassNamespace = path + ".Channel";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IChannel)objType;
+		}
+        public static MyShop.IDAL.ITrademark CreateTrademark()
+        {
+            string ClassNamespace = path + ".Trademark";
+            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+            return (MyShop.IDAL.ITrademark)objType;
+        }
+		public static MyShop.IDAL.IAdmin       CreateAdmin()
+		{		
+			string ClassNamespace = path + ".Admin";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IAdmin)objType;
+		}
+		public static MyShop.IDAL.ILog       CreateLog()
+		{		
+			string ClassNamespace = path + ".Log";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.ILog)objType;
+		}
+
+		public static MyShop.IDAL.IClass       CreateClass()
+		{		
+			string ClassNamespace = path + ".Class";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IClass)objType;
+		}
+		public static MyShop.IDAL.IArticle       CreateArticle()
+		{		
+			string ClassNamespace = path + ".Article";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IArticle)objType;
+		}
+		public static MyShop.IDAL.IVote       CreateVote()
+		{		
+			string ClassNamespace = path + ".Vote";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IVote)objType;
+		}
+		public static MyShop.IDAL.IHelp       CreateHelp()
+		{		
+			string ClassNamespace = path + ".Help";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IHelp)objType;
+		}
+		public static MyShop.IDAL.IGuestBook       CreateGuestBook()
+		{		
+			string ClassNamespace = path + ".GuestBook";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IGuestBook)objType;
+		}
+		public static MyShop.IDAL.IPayPlatform       CreatePayPlatform()
+		{		
+			string ClassNamespace = path + ".PayPlatform";
+			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (MyShop.IDAL.IPayPlatform)objType;
+		}
+
+		
+	}
+}

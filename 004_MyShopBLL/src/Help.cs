@@ -1,0 +1,191 @@
+using System;
+using System.Data;
+using MyShop.Common;
+using MyShop.IDAL;
+using MyShop.DALFactory;
+using MyShop.Model;
+namespace MyShop.BLL {
+	/// <summary>
+	/// 帮助管理
+	/// </summary>	
+	public class Help {
+		
+		private readonly IHelp dal=DataAccess.CreateHelp();
+		public Help(){}
+
+
+
+		#region  BasicMethod
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		protected int Add(MyShop.Model.HelpInfo model){
+			//过滤
+			if (model == null){
+				return 0;
+			}
+			return dal.Add(model);
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		protected int Delete(string filter){
+			//过滤
+			if (string.IsNullOrEmpty(filter)) return 0;
+			return dal.Delete(filter);
+		}
+
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public bool Exist(string filter){
+			filter = filter.Trim();
+			//过滤
+			if (string.IsNullOrEmpty(filter)) return false;
+			return dal.Exist(filter);
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public DataSet GetDataSet(){
+			return dal.GetDataSet();
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public DataSet GetDataSet(string filter){
+			filter = filter.Trim();
+			//过滤
+			if (string.IsNullOrEmpty(filter)) return null;
+			return dal.GetDataSet(filter);
+		}
+
+		/// <summary>
+		/// 获得数据实体对象
+		/// </summary>
+		public MyShop.Model.HelpInfo GetModel(DataRow dr){
+			if (dr == null) return null;
+			return dal.GetModel(dr);
+		}
+
+        private DataSet Query(string sql)
+        {
+            sql = sql.Trim();
+            if (string.IsNullOrEmpty(sql)) return null;
+            return dal.Query(sql);
+        }
+
+		/// <summary>
+		/// 修改一条数据
+		/// </summary>
+		public int Update(MyShop.Model.HelpInfo model,string filter){
+            //过滤
+			if (model == null){
+				return 0;
+			}
+			filter = filter.Trim();
+            //过滤
+			if (string.IsNullOrEmpty(filter)) return 0;
+	       return dal.Update(model,filter);
+		}	
+
+		#endregion  BasicMethod
+
+
+	    /// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public int Add(MyShop.Model.HelpInfo model, out string msg){
+			//输出参数默认为""
+			msg = "";	
+			//验证数据
+			if (model == null){
+				msg = msg + "<li>数据不能为空</li>";
+				return 0;
+			}
+			bool isError = false;	//要验证的项为空时标记为true　
+			//验证出错
+			if (isError == true)
+			{
+				return 0;
+			}
+			int result=0;
+			result = Add(model);
+			//错误
+			if (result == 0){
+				msg = "<li>系统发生错误,请重新添加!</li>";
+			}
+			//添加成功
+			if (result == 1){
+				msg = "<li>添加成功!</li>";
+			}
+			return result;
+		}
+
+
+		#region  ExtenMethod
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public int Delete(int articleId)
+        {
+        	HelpInfo model = new HelpInfo();
+            model = GetModel(articleId);
+            if (model == null) return 0;
+            string filter = " articleId =" + articleId;
+            return Delete(filter);
+        }
+		/// <summary>
+		/// 修改一条数据
+		/// </summary>
+		public int Update(MyShop.Model.HelpInfo model){
+
+             //过滤
+			if (model == null){
+				return 0;
+			}
+			string filter = " articleId=" + model.ArticleID;
+			return Update(model,filter);
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public MyShop.Model.HelpInfo GetModel(int articleId){
+			DataSet ds = new DataSet();
+            ds = GetDataSet(" articleId=" + articleId);
+            if (ds != null && ds.Tables[0].Rows.Count > 0)
+            {
+				return GetModel(ds.Tables[0].Rows[0]);
+			}else{
+				return null;
+			}
+		}
+		
+		/// <summary>
+        /// 得到一个对象实体
+		/// 通过唯一的字段值获取一个对象实体
+        /// </summary>
+        public MyShop.Model.HelpInfo GetModel(string title)
+        {
+        	 title = DataSecurity.ReplaceBadSQL(title.Trim());
+            DataSet ds = new DataSet();
+			if (string.IsNullOrEmpty(title.ToString())) return null;
+            ds = GetDataSet(" title='" + title + "'");
+            if (ds != null && ds.Tables[0].Rows.Count > 0)
+            {
+                return GetModel(ds.Tables[0].Rows[0]);
+            }
+            else
+            {
+                return null;
+            }
+        }
+		#endregion  ExtenMethod
+
+	}
+}

@@ -1,0 +1,12 @@
+namespace MyShop.BLL
+{
+	/// <summary>
+	/// 订单验证类
+	/// </summary>
+	public class OrderRules
+	{
+		public OrderRules()
+		{
+		}
+	}
+}
