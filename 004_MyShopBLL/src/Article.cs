@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Web.UI.WebControls;
 using MyShop.DALFactory;
 using MyShop.IDAL;
 using MyShop.Model;

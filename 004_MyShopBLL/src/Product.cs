@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 using System.Web;
-using System.Web.UI.WebControls;
-using System.Web.Security;
-using System.Web.UI.HtmlControls;
 using MyShop;
 using MyShop.Common;
 using MyShop.IDAL;
