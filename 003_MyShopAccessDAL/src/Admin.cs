@@ -40,7 +40,7 @@ namespace MyShop.AccessDAL
                 return -1;
             }
 
-            string sql = "insert into " + tableName + "(AdminName,UserName,[Password],Purview,RoleName,LastLoginIP,LastLoginTime,LastLogoutTime,LoginTimes,RndPassword,EnableMultiLogin)  values(@AdminName,@UserName,@Password,@Purview,@RoleName,@LastLoginIP,@LastLoginTime,@LastLogoutTime,@LoginTimes,@RndPassword,@EnableMultiLogin) ;SELECT @@IDENTITY  ";
+            string sql = "insert into " + tableName + "(AdminName,UserName,[Password],Purview,RoleName,LastLoginIP,LastLoginTime,LastLogoutTime,LoginTimes,RndPassword,EnableMultiLogin)  values(@AdminName,@UserName,@Password,@Purview,@RoleName,@LastLoginIP,@LastLoginTime,@LastLogoutTime,@LoginTimes,@RndPassword,@EnableMultiLogin)";
             
             OleDbParameter[] parameters = {					
 					new OleDbParameter("@AdminName",OleDbType.VarWChar),

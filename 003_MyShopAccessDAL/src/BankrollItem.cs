@@ -320,19 +320,19 @@ namespace MyShop.AccessDAL
             switch (field.ToLower())
             {
                 case "bankname":
-                    tempStr = " Where   Bank like '%@keywords%' ";
+                    tempStr = " Where   Bank like '%' + @keywords + '%' ";
                     break;
                 case "dateandtime":
-                    tempStr = " Where DateDiff('d',DateAndTime,@keywords) ) = 0  ";
+                    tempStr = " Where DateDiff('d',DateAndTime,@keywords) = 0  ";
                     break;
                 default:
-                    tempStr =" Where  [userName] like '%@keywords%' ";
+                    tempStr =" Where  [userName] like '%' + @keywords + '%' ";
                     break;
             }
 
             strSql += tempStr + " order by [ItemId] Desc ";
 
-            return Database.ExecuteDataSet(strSql);
+            return Database.ExecuteDataSet(strSql, parameters);
         } 
 		#endregion 
     }

@@ -33,7 +33,7 @@ namespace MyShop.AccessDAL
             if (model == null)
                 return 0;
             string strSql = "insert into " + tableName + "(categoryName,productKindId,description,IsDisabled,OrderId) ";
-            strSql += "values(@categoryName,@productKindId,@description,@IsDisabled,@OrderId) ; SELECT @@IDENTITY  ";
+            strSql += "values(@categoryName,@productKindId,@description,@IsDisabled,@OrderId)";
             OleDbParameter[] parameters = {
 					new OleDbParameter("@categoryName", OleDbType.VarWChar),
 					new OleDbParameter("@productKindId", OleDbType.Integer),

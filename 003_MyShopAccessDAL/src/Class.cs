@@ -25,7 +25,7 @@ namespace MyShop.AccessDAL
             {
                 return -1;
             }
-            string strSql = "insert into " + tableName + "(ChannelID,ClassName,ParentID,ParentPath,Child,OrderID,ClassDir,ShowOnTop,Disabled,NextID,Depth)  values(@ChannelID,@ClassName,@ParentID,@ParentPath,@Child,@OrderID,@ClassDir,@ShowOnTop,@Disabled,@NextID,@Depth);SELECT SCOPE_IDENTITY() ";
+            string strSql = "insert into " + tableName + "(ChannelID,ClassName,ParentID,ParentPath,Child,OrderID,ClassDir,ShowOnTop,Disabled,NextID,Depth)  values(@ChannelID,@ClassName,@ParentID,@ParentPath,@Child,@OrderID,@ClassDir,@ShowOnTop,@Disabled,@NextID,@Depth)";
 
             OleDbParameter[] parameters =  new OleDbParameter[]{
 				new OleDbParameter("@ChannelID", OleDbType.Integer),

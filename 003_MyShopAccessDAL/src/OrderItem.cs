@@ -278,7 +278,7 @@ namespace MyShop.AccessDAL
                     sql = " Select * From " + tableName + " Where [orderId] in (Select [orderId] From  " + configInfo.TablePrefix + "orders  Where  [contacterName] like '%' + @keywords + '%'  ) order by [ItemId] Desc ";
                     break;
                 case "inputtime":
-                    sql = " Select * From " + tableName + " Where [orderId] in (Select [orderId] From  " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],convert(datetime,@keywords))=0   ) order by [ItemId] Desc ";
+                    sql = " Select * From " + tableName + " Where [orderId] in (Select [orderId] From  " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],@keywords)=0   ) order by [ItemId] Desc ";
                     break;
                 default:
                     sql = " Select * From " + tableName + " Where [productId] in (Select [productId] From  " + configInfo.TablePrefix + "Products Where  [productName] like  '%' + @keywords + '%'  ) order by [ItemId] Desc ";
@@ -379,7 +379,7 @@ tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
                 if (field == "inputtime")
                 {
                     sql = "\tSelect [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName +
-                       "] \tWhere [OrderId]\tin (Select [orderId] From " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],convert(datetime,@keywords))=0 and deliverStatus = 1   ) group by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC ";
+                       "] \tWhere [OrderId]\tin (Select [orderId] From " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],@keywords)=0 and deliverStatus = 1   ) group by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC ";
                 }
                 else
                     sql = " Select [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName + "] Where [productId] in (Select [productId] From " + configInfo.TablePrefix + "Products Where  [productName] like  '%' + @keywords + '%'  )\tand  [orderId] in (Select [orderId] From " + configInfo.TablePrefix + "orders Where  deliverStatus = 1  )\tgroup by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC ";
@@ -388,7 +388,7 @@ tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
             {
                 if (field == "inputtime")
                 {
-                    sql = "\tSelect [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName + "] \tWhere [OrderId]\tin (Select [orderId] From " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],convert(datetime,@keywords))=0  ) group by [" + tableName + "].productId  \tORDER BY Sum(My_OrderItems.Amount) DESC ";
+                    sql = "\tSelect [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName + "] \tWhere [OrderId]\tin (Select [orderId] From " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],@keywords)=0  ) group by [" + tableName + "].productId  \tORDER BY Sum(My_OrderItems.Amount) DESC ";
                 }
                 else
                     sql = " Select [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName + "] Where [productId] in (Select [productId] From " + configInfo.TablePrefix + "Products Where  [productName] like  '%' + @keywords + '%'  )\tgroup by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC ";

@@ -488,27 +488,24 @@ namespace MyShop.AccessDAL
         /// </summary>
 		public DataSet KeywordsSearch(string field,string keywords,bool deleted)
 		{
-		    OleDbParameter[] parameters = {Database.MakeInParam("@field",OleDbType.VarWChar,50,field.ToLower()),
-										  Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower()),
-										  Database.MakeInParam("@deleted",OleDbType.VarWChar,20,deleted.ToString().ToLower())
-									      };
+		    OleDbParameter[] parameters = {Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower())};
 			int delete = deleted ? 1 : 0;
 			string strSql="";
 			if(field=="productname"||field=="productintro"||field=="trademarkname"||field=="ProductExplain")
 			{
-				strSql = "Select * From "+tableName+"   Where  @field like '%@keywords%' and  [Deleted] = "+delete +"order by [productId] Desc ";
+				strSql = "Select * From "+tableName+"   Where  ["+field+"] like '%' + @keywords + '%' and  [Deleted] = "+delete +" order by [productId] Desc ";
 			}
 			else if(field=="producername")
 			{
-				strSql = " Select * From  "+tableName+" where ProducerId  \tin( Select [producerId] From ["+ configInfo.TablePrefix+"Producers] Where producername like '%@keywords%' )  and  Deleted = "+delete+" order by [productId] Desc ";
+				strSql = " Select * From  "+tableName+" where ProducerId  \tin( Select [producerId] From ["+ configInfo.TablePrefix+"Producers] Where producername like '%' + @keywords + '%' )  and  Deleted = "+delete+" order by [productId] Desc ";
 			}
 			else if(field=="productkindname")
 			{
-				strSql=" Select * From "+tableName+" where [productKindId] in( Select [productKindId] From ["+ configInfo.TablePrefix+"productKinds] where [productKindName] like '%@keywords%' ) and  Deleted =  "+delete+" order by [productId] Desc ";
+				strSql=" Select * From "+tableName+" where [productKindId] in( Select [productKindId] From ["+ configInfo.TablePrefix+"productKinds] where [productKindName] like '%' + @keywords + '%' ) and  Deleted =  "+delete+" order by [productId] Desc ";
 			}
 			else
 			{
-				strSql=" Select * From "+tableName+" where [CategoryId]  in( Select [CategoryId] From ["+ configInfo.TablePrefix+"ProductCategory] where [CategoryName] like '%@keywords%' ) and  Deleted ="+delete+"\torder by [productId] Desc    ";
+				strSql=" Select * From "+tableName+" where [CategoryId]  in( Select [CategoryId] From ["+ configInfo.TablePrefix+"ProductCategory] where [CategoryName] like '%' + @keywords + '%' ) and  Deleted ="+delete+"\torder by [productId] Desc    ";
 			}
 			
 			DataSet Ds = new DataSet();
@@ -525,9 +522,9 @@ namespace MyShop.AccessDAL
 		{
 			if(string.IsNullOrEmpty(keywords.Trim()))
 				return null;
-			OleDbParameter[] parameters = {Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower())};
+			OleDbParameter[] parameters = {Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower()),Database.MakeInParam("@keywords2",OleDbType.VarWChar,50,keywords.ToLower())};
 									    
-			string strSql=" select *  from "+tableName+" where   productName like '%@keywords%' or trademarkName like '%@keywords%' and enableSale=1 ";
+			string strSql=" select *  from "+tableName+" where   productName like '%' + @keywords + '%' or trademarkName like '%' + @keywords2 + '%' and enableSale=1 ";
 
 
 			return Database.ExecuteDataSet(strSql,parameters);

@@ -272,12 +272,11 @@ namespace MyShop.AccessDAL
         public DataSet KeywordsSearch(string field, string keywords)
         {
             OleDbParameter[] parameters ={
-                                             Database.MakeInParam("@field", OleDbType.VarWChar, 50, field.ToLower()),
                                              Database.MakeInParam("@keywords", OleDbType.VarWChar, 50,
                                                                   keywords.ToLower())
                                          };
             var ds = new DataSet();
-            string sql = "Select * From " + tableName + "   Where   @field like '%@keywords%'  order by [TrademarkId] Desc ";
+            string sql = "Select * From " + tableName + "   Where   [" + field + "] like '%' + @keywords + '%'  order by [TrademarkId] Desc ";
             return Database.ExecuteDataSet(sql, parameters);
         }
 

@@ -378,7 +378,7 @@ namespace MyShop.AccessDAL
 
             Order bllOrder = new Order();
             DataSet ds = new DataSet();
-            ds = bllOrder.GetDataSet("  where [clientId] = " + userId);
+            ds = bllOrder.GetDataSet(" [clientId] = " + userId);
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 bllOrder.DeleteOrderByOrderId(Convert.ToInt32(dr["orderId"]));
