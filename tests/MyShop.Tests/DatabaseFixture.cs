@@ -2,6 +2,8 @@ using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using MyShop.DALFactory;
 using StandIn;
@@ -23,7 +25,14 @@ namespace MyShop.Tests
             string databaseFile = Path.Combine(dir, "MyShopTests.db");
             File.Delete(databaseFile);
             File.Delete(Path.Combine(dir, "MyShopTests.mdb"));
-            server = new TdsServer(int.Parse(builder.DataSource.Split(',')[1]), databaseFile, Path.Combine(dir, "db", "MyShop.sql"));
+            // 取一个空闲端口，同时运行的几次测试互不干扰
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            builder.DataSource = builder.DataSource.Split(',')[0] + "," + port;
+            MyShop.SQLServerDAL.Database.connectionString = builder.ConnectionString;
+            server = new TdsServer(port, databaseFile, Path.Combine(dir, "db", "MyShop.sql"));
             server.Start();
         }
 
