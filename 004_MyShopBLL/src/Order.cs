@@ -151,7 +151,7 @@ namespace MyShop.BLL
 		public DataSet GetDataSetByProductId(int productId)
 		{
 			if( string.IsNullOrEmpty(productId.ToString()) )return null;
-			return GetDataSet(" productId =" + productId);
+			return GetDataSet(" orderId in (select orderId from " + new MyShop.Model.ConfigInfo().TablePrefix + "OrderItems where productId =" + productId + ")");
 		}
 		public DataSet GetDataSetByOrderId(int orderId)
 		{
