@@ -30,7 +30,7 @@ namespace MyShop.AccessDAL
 					new OleDbParameter("@orderId",OleDbType.Integer),
 					new OleDbParameter("@productId",OleDbType.VarWChar),
 					new OleDbParameter("@saleType",OleDbType.Integer),
-					new OleDbParameter("@priceOriginal",OleDbType.Integer),
+					new OleDbParameter("@priceOriginal",OleDbType.Currency),
 					new OleDbParameter("@truePrice",OleDbType.VarWChar),
 					new OleDbParameter("@amount",OleDbType.Integer),
 					new OleDbParameter("@subTotal",OleDbType.VarWChar),
@@ -171,6 +171,8 @@ namespace MyShop.AccessDAL
 				model.Remark=dr["remark"].ToString();
 		      if(dr["presentExp"].ToString()!="")
 				model.PresentExp=Convert.ToInt32(dr["presentExp"]);
+		      if(dr["price"].ToString()!="")
+				model.Price=Convert.ToDecimal(dr["price"]);
 	     
 			return model;
 	    }
@@ -200,18 +202,19 @@ namespace MyShop.AccessDAL
 				 throw new Exception("The 'filter' can not be null!");
 			}
 			int result;
-			string sql="update "+tableName+" set orderId=@orderId,productId=@productId,saleType=@saleType,priceOriginal=@priceOriginal,truePrice=@truePrice,amount=@amount,subTotal=@subTotal,beginDate=@beginDate,remark=@remark,presentExp=@presentExp  where "+filter;
+			string sql="update "+tableName+" set orderId=@orderId,productId=@productId,saleType=@saleType,priceOriginal=@priceOriginal,truePrice=@truePrice,amount=@amount,subTotal=@subTotal,beginDate=@beginDate,remark=@remark,presentExp=@presentExp,price=@price  where "+filter;
 			OleDbParameter[] param=new OleDbParameter[]{
 					new OleDbParameter("@orderId",OleDbType.Integer),
 					new OleDbParameter("@productId",OleDbType.VarWChar),
 					new OleDbParameter("@saleType",OleDbType.Integer),
-					new OleDbParameter("@priceOriginal",OleDbType.Integer),
+					new OleDbParameter("@priceOriginal",OleDbType.Currency),
 					new OleDbParameter("@truePrice",OleDbType.VarWChar),
 					new OleDbParameter("@amount",OleDbType.Integer),
 					new OleDbParameter("@subTotal",OleDbType.VarWChar),
 					new OleDbParameter("@beginDate",OleDbType.VarWChar),
 					new OleDbParameter("@remark",OleDbType.VarWChar),
-					new OleDbParameter("@presentExp",OleDbType.VarWChar)
+					new OleDbParameter("@presentExp",OleDbType.VarWChar),
+					new OleDbParameter("@price",OleDbType.Currency)
                                           };
 			param[0].Value=model.OrderId;
 			param[1].Value=model.ProductId;
@@ -223,7 +226,7 @@ namespace MyShop.AccessDAL
 			param[7].Value=model.BeginDate;
 			param[8].Value=model.Remark;
 			param[9].Value=model.PresentExp;
-            
+			param[10].Value=model.Price;
 			try
 			{
 				result=Database.ExecuteNonQuery(sql,param);

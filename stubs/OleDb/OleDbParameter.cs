@@ -70,6 +70,9 @@ namespace System.Data.OleDb
         {
             if (value == null || value is DBNull)
                 return DBNull.Value;
+            // an Integer parameter takes a fraction as a rounded whole number, as OLE DB's DBTYPE_I4 does
+            if (oleDbType == OleDbType.Integer && (value is decimal || value is double || value is float))
+                return Convert.ToInt32(value, CultureInfo.InvariantCulture);
             if (value is DateTime)
                 return SqliteDatabase.FormatDate((DateTime)value);
             string s = value as string;
