@@ -104,11 +104,11 @@ namespace MyShop.BLL
 
             var num = 0;
             num = Add(model);
-            if (num == 0)
+            if (num <= 0)
             {
                 msg = "<li>系统发生错误,请重新添加!</li>";
             }
-            if (num == 1)
+            if (num > 0)
             {
                 msg = "<li>添加成功!</li>";
             }

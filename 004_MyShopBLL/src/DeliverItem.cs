@@ -84,10 +84,10 @@ namespace MyShop.BLL
 			int flag = 0;
 			flag = Add( model );
 
-			if( flag == 0)
+			if( flag <= 0)
 				msg ="<li>系统发生错误,请重新添加!</li>";
 
-			if( flag == 1)
+			if( flag > 0)
 				msg ="<li>添加成功!</li>";
 
 			return flag;

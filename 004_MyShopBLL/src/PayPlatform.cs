@@ -82,8 +82,8 @@ namespace MyShop.BLL
             if (hasErr) return 0;
             int result = 0;
             result = Add(model);
-            if (result == 0) msg = "<li>系统发生错误,请重新添加!</li>";
-            if (result == 1) msg = "<li>添加成功!</li>";
+            if (result <= 0) msg = "<li>系统发生错误,请重新添加!</li>";
+            if (result > 0) msg = "<li>添加成功!</li>";
             return result;
         }
 
