@@ -127,14 +127,16 @@ namespace MyShop.AccessDAL
         }
 
         /// <summary>
-        /// 设置默认支付平台：其余平台取消默认
+        /// 设置默认支付平台：其余平台取消默认；平台不存在时不作改动
         /// </summary>
         public bool SetDefault(int payPlatformId)
         {
             OleDbParameter[] parameters = { Database.MakeInParam("@PayPlatformId", OleDbType.Integer, 4, payPlatformId) };
-            Database.ExecuteNonQuery("update " + tableName + " set IsDefault=0 where PayPlatformID<>@PayPlatformId", parameters);
+            if (Database.ExecuteNonQuery("update " + tableName + " set IsDefault=1 where PayPlatformID=@PayPlatformId", parameters) != 1)
+                return false;
             parameters = new OleDbParameter[] { Database.MakeInParam("@PayPlatformId", OleDbType.Integer, 4, payPlatformId) };
-            return Database.ExecuteNonQuery("update " + tableName + " set IsDefault=1 where PayPlatformID=@PayPlatformId", parameters) == 1;
+            Database.ExecuteNonQuery("update " + tableName + " set IsDefault=0 where PayPlatformID<>@PayPlatformId", parameters);
+            return true;
         }
 
         /// <summary>
