@@ -491,7 +491,7 @@ namespace MyShop.AccessDAL
 		    OleDbParameter[] parameters = {Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower())};
 			int delete = deleted ? 1 : 0;
 			string strSql="";
-			if(field=="productname"||field=="productintro"||field=="trademarkname"||field=="ProductExplain")
+			if(field=="productname"||field=="productintro"||field=="trademarkname"||field=="productexplain")
 			{
 				strSql = "Select * From "+tableName+"   Where  ["+field+"] like '%' + @keywords + '%' and  [Deleted] = "+delete +" order by [productId] Desc ";
 			}
@@ -524,7 +524,7 @@ namespace MyShop.AccessDAL
 				return null;
 			OleDbParameter[] parameters = {Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower()),Database.MakeInParam("@keywords2",OleDbType.VarWChar,50,keywords.ToLower())};
 									    
-			string strSql=" select *  from "+tableName+" where   productName like '%' + @keywords + '%' or trademarkName like '%' + @keywords2 + '%' and enableSale=1 ";
+			string strSql=" select *  from "+tableName+" where   (productName like '%' + @keywords + '%' or trademarkName like '%' + @keywords2 + '%') and enableSale=1 ";
 
 
 			return Database.ExecuteDataSet(strSql,parameters);
