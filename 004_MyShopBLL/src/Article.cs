@@ -120,9 +120,9 @@ namespace MyShop.BLL
             }
             int result = 0;
             result = Add(model);
-            if (result == 0)
+            if (result <= 0)
                 msg = "<li>系统发生错误,请重新添加!</li>";
-            if (result == 1)
+            if (result > 0)
                 msg = "<li>添加成功!</li>";
             return result;
 

@@ -148,9 +148,9 @@ namespace MyShop.BLL
  
             int i = 0;
             i = Add(model);          
-            if (i==0)
+            if (i<=0)
                 msg = "<li>系统发生错误,请重新添加!</li>";
-            if (i==1)
+            if (i>0)
                 msg = "<li>添加成功!</li>";
             return i;
         }
