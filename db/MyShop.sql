@@ -18,8 +18,7 @@ CREATE TABLE My_Article (
     ChannelID int, ClassID int, Title nvarchar(255), Author nvarchar(255), CopyFrom nvarchar(255),
     Inputer nvarchar(20), Editor nvarchar(20), Keyword nvarchar(255), Hits int, CommentCount int,
     CreateTime datetime, OnTop int, Elite tinyint, Content ntext, DefaultPicUrl nvarchar(255),
-    IncludePic int, Stars int, Deleted tinyint, Status int, IsHot int,
-    IsElite AS (Elite)
+    IncludePic int, Stars int, Deleted tinyint, Status int, IsHot int
 );
 GO
 CREATE TABLE My_Bank (

@@ -323,7 +323,7 @@ namespace MyShop.SQLServerDAL
             if (count == 0)
                 return null;
 
-            string strSql = " select top " + count + " * from " + tableName + " where status=1 and isElite=1  and Deleted=0 order by  onTop Desc , articleId desc ";
+            string strSql = " select top " + count + " * from " + tableName + " where status=1 and Elite=1  and Deleted=0 order by  onTop Desc , articleId desc ";
             return Query(strSql);
         }
         #endregion

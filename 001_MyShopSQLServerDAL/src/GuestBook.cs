@@ -32,12 +32,12 @@ namespace MyShop.SQLServerDAL
             string strSql = "insert into " + tableName + "(GuestName,content,QQ,Email,HomePage,LeaveTime,Reply,Gender,IsPassed,Face) values(@GuestName,@content,@QQ,@Email,@HomePage,@LeaveTime,@Reply,@Gender,@IsPassed,@Face) ; SELECT @@IDENTITY  ";
             SqlParameter[] parameters = {
 				                                  Database.MakeInParam("@GuestName",SqlDbType.NVarChar,16,model.GuestName),
-				                                  Database.MakeInParam("@content",SqlDbType.NText,255,model.content),
-				                                  Database.MakeInParam("@QQ",SqlDbType.NVarChar,4,model.QQ),
+				                                  Database.MakeInParam("@content",SqlDbType.NText,0,model.content),
+				                                  Database.MakeInParam("@QQ",SqlDbType.NVarChar,50,model.QQ),
 				                                  Database.MakeInParam("@Email",SqlDbType.NVarChar,255,model.Email),
-				                                  Database.MakeInParam("@HomePage",SqlDbType.NVarChar,4,model.HomePage),
+				                                  Database.MakeInParam("@HomePage",SqlDbType.NVarChar,50,model.HomePage),
 				                                  Database.MakeInParam("@LeaveTime",SqlDbType.DateTime,255,model.LeaveTime),
-				                                  Database.MakeInParam("@Reply",SqlDbType.NText,4,model.Reply),
+				                                  Database.MakeInParam("@Reply",SqlDbType.NText,0,model.Reply),
 				                                  Database.MakeInParam("@Gender",SqlDbType.TinyInt,255,model.Gender),
 				                                  Database.MakeInParam("@IsPassed",SqlDbType.TinyInt,4,model.IsPassed),
                                                   Database.MakeInParam("@Face",SqlDbType.TinyInt,4,model.Face)

@@ -417,7 +417,7 @@ namespace MyShop.AccessDAL
 			{
                 return null;
 			}
-			string sql = (" select top " + count + " * from " + tableName+ " where status=1 and isElite=1  and Deleted=0 order by  onTop Desc , articleId desc ");
+			string sql = (" select top " + count + " * from " + tableName+ " where status=1 and Elite=1  and Deleted=0 order by  onTop Desc , articleId desc ");
 			
 			return Query(sql);
 		}

@@ -37,12 +37,12 @@ namespace MyShop.AccessDAL
             strSql += "(@GuestName,@content,@QQ,@Email,@HomePage,@LeaveTime,@Reply,@Gender,@IsPassed,@Face)   ";
             OleDbParameter[] arrayParameter = {
 					Database.MakeInParam("@GuestName", OleDbType.VarWChar,16, model.GuestName),
-					Database.MakeInParam("@content", OleDbType.VarWChar,255, model.content),
-					Database.MakeInParam("@QQ", OleDbType.VarWChar,4, model.QQ),
+					Database.MakeInParam("@content", OleDbType.VarWChar,0, model.content),
+					Database.MakeInParam("@QQ", OleDbType.VarWChar,50, model.QQ),
                     Database.MakeInParam("@Email", OleDbType.VarWChar, 255, model.Email),
-                    Database.MakeInParam("@HomePage", OleDbType.VarWChar, 4, model.HomePage),
+                    Database.MakeInParam("@HomePage", OleDbType.VarWChar, 50, model.HomePage),
                     Database.MakeInParam("@LeaveTime", OleDbType.DBTimeStamp, 255, model.LeaveTime),
-                    Database.MakeInParam("@Reply", OleDbType.VarWChar, 4, model.Reply),
+                    Database.MakeInParam("@Reply", OleDbType.VarWChar, 0, model.Reply),
                     Database.MakeInParam("@Gender", OleDbType.UnsignedTinyInt, 255, model.Gender),
                     Database.MakeInParam("@IsPassed", OleDbType.UnsignedTinyInt, 4, model.IsPassed),
                     Database.MakeInParam("@Face", OleDbType.UnsignedTinyInt, 4, model.Face)
