@@ -148,8 +148,8 @@ namespace MyShop.BLL
             #endregion
             int retValue = 0;
             retValue = Add(model);
-            if (retValue == 0) msg = "<li>系统发生错误,请重新添加!</li>";
-            if (retValue == 1) msg = "<li>添加成功!</li>";
+            if (retValue <= 0) msg = "<li>系统发生错误,请重新添加!</li>";
+            if (retValue > 0) msg = "<li>添加成功!</li>";
             return retValue;
         }
 

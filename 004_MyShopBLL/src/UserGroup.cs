@@ -117,11 +117,11 @@ namespace MyShop.BLL {
 			int result=0;
 			result = Add(model);
 			//错误
-			if (result == 0){
+			if (result <= 0){
 				msg = "<li>系统发生错误,请重新添加!</li>";
 			}
 			//添加成功
-			if (result == 1){
+			if (result > 0){
 				msg = "<li>添加成功!</li>";
 			}
 			return result;
