@@ -138,6 +138,7 @@ namespace MyShop.BLL
             if (model == null)
             {
                 msg = "<li> 数据不用为空</li>";
+                return 0;
             }
 
             if (MyShop.Common.StringHelper.FoundStringInArr(configInfo.UserName_RegDisabled, model.UserName, '|')) //限制用户名和禁止注册用户名
@@ -246,10 +247,10 @@ namespace MyShop.BLL
             int flag = 0;
             flag = Add(model);
 
-            if (flag == 0)
+            if (flag <= 0)
                 msg = "<li>系统发生错误,请重新注册!</li>";
 
-            if (flag == 1)
+            if (flag > 0)
             {
                 msg = "<li>注册成功!欢迎 " + model.UserName + " 的加入</li>";
 
@@ -397,12 +398,6 @@ namespace MyShop.BLL
             if (MyShop.Common.StringHelper.GetStringLength(NewPwd.Trim()) < 6)
             {
                 msg += "<li>密码长度须不小于６</li>";
-                passed = true;
-            }
-
-            if (!NewPwd.Trim().Equals(OldPwd.Trim()))
-            {
-                msg += "<li>两次密码输入不一致</li>";
                 passed = true;
             }
 
