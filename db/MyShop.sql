@@ -206,6 +206,9 @@ CREATE TABLE My_UserGroup (
     arrClassView nvarchar(4000), arrClassInput nvarchar(4000), groupSetting nvarchar(4000)
 );
 GO
+-- 注册时不需邮件验证的用户归入组 1
+INSERT INTO My_UserGroup (groupName, groupIntro, groupType) VALUES (N'注册用户', N'Registered users', 1);
+GO
 CREATE TABLE My_Vote (
     ID int IDENTITY(1,1) PRIMARY KEY,
     Title ntext, Content ntext, Number ntext, VoteTime datetime, EndTime datetime, VoteType tinyint, IsSelected tinyint
