@@ -243,7 +243,7 @@ namespace MyShop.SQLServerDAL
                                       Database.MakeInParam("@question",SqlDbType.NVarChar,50,model.Question),
                                       Database.MakeInParam("@answer",SqlDbType.NVarChar,50,model.Answer),
                                       Database.MakeInParam("@email",SqlDbType.NVarChar,50,model.Email),
-                                      Database.MakeInParam("@regtime",SqlDbType.DateTime,8,System.DateTime.Now.ToString()),
+                                      Database.MakeInParam("@regtime",SqlDbType.DateTime,8,model.Regtime),
                                       Database.MakeInParam("@address",SqlDbType.NVarChar,255,model.Address),
                                       Database.MakeInParam("@icq",SqlDbType.NVarChar,50,model.Icq),
                                       Database.MakeInParam("@qq",SqlDbType.NVarChar,50,model.Qq),

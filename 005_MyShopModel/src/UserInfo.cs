@@ -22,7 +22,7 @@ namespace MyShop.Model
         private string _question;
         private string _answer = "";
         private string _email = "";
-        private string _regtime;
+        private string _regtime = DateTime.Now.ToString();
         private string _address;
         private string _icq;
         private string _qq;
