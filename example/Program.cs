@@ -50,7 +50,7 @@ namespace MyShop.Example
             category.CategoryName = "Novels";
             category.ProductKindId = kindId;
             int categoryId = new Category().Add(category, out msg);
-            Console.WriteLine("Kind " + kindId + ", category " + categoryId);
+            Console.WriteLine("Kind " + kindId + ", category " + categoryId + (categoryId > 0 ? "" : " refused " + msg));
 
             Product product = new Product();
             int[] productIds = new int[2];
@@ -66,7 +66,7 @@ namespace MyShop.Example
                 item.PriceMember = 25m + 10m * i;
                 item.PresentExp = 5;
                 productIds[i] = product.Add(item, out msg);
-                Console.WriteLine("Product " + productIds[i] + ": " + item.ProductName + " price " + item.Price + ", member " + item.PriceMember);
+                Console.WriteLine("Product " + productIds[i] + ": " + item.ProductName + " price " + item.Price + ", member " + item.PriceMember + " " + msg);
             }
 
             // 会员价放入购物车
