@@ -88,7 +88,7 @@ namespace System.Data.OleDb
                 {
                     for (int i = 0; i < v.Length; i++)
                     {
-                        if (v[i] is string && t.Columns[i].DataType == typeof(DateTime) && OleDbParameter.TryDate((string)v[i], out d))
+                        if (v[i] is string && t.Columns[i].DataType == typeof(DateTime) && SqliteDatabase.TryDate((string)v[i], out d))
                             v[i] = d;
                         else if (!(v[i] is DBNull))
                             v[i] = Convert.ChangeType(v[i], t.Columns[i].DataType, CultureInfo.InvariantCulture);
@@ -114,7 +114,7 @@ namespace System.Data.OleDb
                 real |= v is double;
                 text |= v is string;
                 big |= v is long && (long)v != (int)(long)v;
-                date &= v is DBNull || v is string && OleDbParameter.TryDate((string)v, out d);
+                date &= v is DBNull || v is string && SqliteDatabase.TryDate((string)v, out d);
             }
             if (decl.Contains("char") || decl.Contains("text"))
                 return typeof(string);

@@ -79,18 +79,9 @@ namespace System.Data.OleDb
             if (s == null)
                 return value;
             DateTime d;
-            if ((oleDbType == OleDbType.DBTimeStamp || oleDbType == OleDbType.Date) && TryDate(s, out d))
+            if ((oleDbType == OleDbType.DBTimeStamp || oleDbType == OleDbType.Date) && SqliteDatabase.TryDate(s, out d))
                 return SqliteDatabase.FormatDate(d);
             return size > 0 && s.Length > size ? s.Substring(0, size) : s;
-        }
-
-        /// <summary>
-        /// Parses date text in the current culture's form or the invariant one.
-        /// </summary>
-        internal static bool TryDate(string s, out DateTime d)
-        {
-            return DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.None, out d)
-                || DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out d);
         }
     }
 }

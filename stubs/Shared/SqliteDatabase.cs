@@ -51,20 +51,28 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Runs the CREATE TABLE/INDEX statements of the batches that are not procedures, then the INSERTs.
+        /// Splits a T-SQL script, comments dropped, into its batches (lines that are just GO).
+        /// </summary>
+        public static string[] SplitBatches(string script)
+        {
+            return Regex.Split(StripComments(script), @"^[ \t]*GO[ \t]*\r?$", IC | RegexOptions.Multiline);
+        }
+
+        /// <summary>
+        /// Runs the CREATE TABLE statements of the batches that are not procedures, then the INSERTs.
         /// </summary>
         private static void CreateFromScript(SqliteConnection c, string script)
         {
             List<string> tables = new List<string>();
             List<string> inserts = new List<string>();
-            foreach (string batch in Regex.Split(StripComments(script), @"^[ \t]*GO[ \t]*\r?$", IC | RegexOptions.Multiline))
+            foreach (string batch in SplitBatches(script))
             {
-                if (Regex.IsMatch(batch, @"^\s*(CREATE|ALTER)\s+PROC", IC))
+                if (Regex.IsMatch(batch, @"^\s*CREATE\s+PROC", IC))
                     continue;
                 foreach (string s in SplitStatements(batch))
                 {
                     string t = Rewrite(Translate(s));
-                    if (Regex.IsMatch(t, @"^CREATE\s+(TABLE|(UNIQUE\s+)?INDEX)\b", IC))
+                    if (Regex.IsMatch(t, @"^CREATE\s+TABLE\b", IC))
                         tables.Add(t);
                     else if (Regex.IsMatch(t, @"^INSERT\b", IC))
                         inserts.Add(t);
@@ -91,11 +99,9 @@ namespace StandIn
         {
             return Masked(s, delegate(string m, List<string> lits)
             {
-                m = Regex.Replace(m, @"(\[dbo\]|\bdbo)\.", "", IC);
                 m = Regex.Replace(m, @"(?<![\w@])N(?=\x01)", "");
-                m = Regex.Replace(m, @"\bint\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)\s+(NOT\s+NULL\s+)?PRIMARY\s+KEY(\s+(NON)?CLUSTERED)?",
+                m = Regex.Replace(m, @"\bint\s+IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)\s+PRIMARY\s+KEY",
                     "INTEGER PRIMARY KEY AUTOINCREMENT", IC);
-                m = Regex.Replace(m, @"\bWITH\s*\(\s*PAD_INDEX[^)]*\)|\bTEXTIMAGE_ON\s+\[?PRIMARY\]?|\bON\s+\[PRIMARY\]|\b(NON)?CLUSTERED\b", "", IC);
                 return Regex.Replace(m, @"(?<![\[\w])(nvarchar|varchar|nchar|ntext)(\s*\(\s*(\d+|max)\s*\))?(?![\w\]])", "$0 COLLATE NOCASE", IC);
             });
         }
@@ -128,7 +134,10 @@ namespace StandIn
             }
         }
 
-        private static bool TryDate(object v, out DateTime d)
+        /// <summary>
+        /// Parses date text in the current culture's form or the invariant one.
+        /// </summary>
+        public static bool TryDate(object v, out DateTime d)
         {
             d = DateTime.MinValue;
             if (v == null || v is DBNull)
@@ -179,7 +188,7 @@ namespace StandIn
         /// <summary>
         /// Drops -- and /* */ comments outside '...' literals.
         /// </summary>
-        private static string StripComments(string sql)
+        public static string StripComments(string sql)
         {
             return Regex.Replace(sql, @"('[^']*')|--[^\n]*|/\*.*?\*/", delegate(Match m)
             {

@@ -13,32 +13,26 @@ namespace StandIn
     {
         private const RegexOptions IC = RegexOptions.IgnoreCase;
         private SqliteConnection connection;
-        private Dictionary<string, List<string>> procedureParameters = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
         private Dictionary<string, List<string>> procedureBodies = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>连接和 T-SQL 脚本;脚本中以 GO 分隔的 CREATE PROCEDURE 批按名称保存。</summary>
         public SqlRunner(SqliteConnection connection, string script)
         {
             this.connection = connection;
-            foreach (string batch in Regex.Split(StripComments(script), @"^[ \t]*GO[ \t]*\r?$", IC | RegexOptions.Multiline))
+            foreach (string batch in SqliteDatabase.SplitBatches(script))
             {
                 Match m = Regex.Match(batch, @"^\s*CREATE\s+PROC(?:EDURE)?\s+([\w.\[\]]+)(.*?)^\s*AS\s*$(.*)",
                     IC | RegexOptions.Multiline | RegexOptions.Singleline);
                 if (!m.Success)
                     continue;
-                string name = ProcedureName(m.Groups[1].Value);
-                List<string> parameters = new List<string>();
-                foreach (Match p in Regex.Matches(m.Groups[2].Value, @"@\w+"))
-                    parameters.Add(p.Value);
-                procedureParameters[name] = parameters;
-                procedureBodies[name] = SqliteDatabase.SplitStatements(m.Groups[3].Value);
+                procedureBodies[ProcedureName(m.Groups[1].Value)] = SqliteDatabase.SplitStatements(m.Groups[3].Value);
             }
         }
 
         /// <summary>SQLBatch: 每条语句的结果后跟一个 DONE(增删改带行数)。</summary>
         public void RunBatch(string sql, TdsWriter writer)
         {
-            RunStatements(SqliteDatabase.SplitStatements(StripComments(sql)), NewArguments(), writer, TdsWriter.Done);
+            RunStatements(SqliteDatabase.SplitStatements(SqliteDatabase.StripComments(sql)), NewArguments(), writer, TdsWriter.Done);
         }
 
         /// <summary>RPC: sp_executesql(语句、声明、参数)或按名称执行存储过程;然后 RETURNSTATUS 和 DONEPROC。</summary>
@@ -53,7 +47,7 @@ namespace StandIn
             }
             int status = 0;
             if (text)
-                RunStatements(SqliteDatabase.SplitStatements(StripComments((string)values[0])), args, writer, TdsWriter.DoneInProc);
+                RunStatements(SqliteDatabase.SplitStatements(SqliteDatabase.StripComments((string)values[0])), args, writer, TdsWriter.DoneInProc);
             else
                 status = RunProcedure(name, args, writer);
             writer.WriteReturnStatus(status);
@@ -104,27 +98,11 @@ namespace StandIn
             return 0;
         }
 
-        /// <summary>批中的 exec name [args]: 参数按位置对应过程声明的参数,或写成 @name = value。</summary>
+        /// <summary>批中的 exec name: 执行不带参数的存储过程(本项目只有 exec GetUserList)。</summary>
         private void Exec(string sql, TdsWriter writer)
         {
-            Match m = Regex.Match(sql, @"^\s*EXEC(?:UTE)?\s+([\w.\[\]]+)(.*)$", IC | RegexOptions.Singleline);
-            string name = ProcedureName(m.Groups[1].Value);
-            Dictionary<string, object> args = NewArguments();
-            string list = m.Groups[2].Value.Trim();
-            if (list.Length > 0 && procedureParameters.ContainsKey(name))
-            {
-                List<string> named = new List<string>();
-                list = Regex.Replace(list, @"(^|,)\s*(@\w+)\s*=", delegate(Match x)
-                {
-                    named.Add(x.Groups[2].Value);
-                    return x.Groups[1].Value;
-                });
-                list = Regex.Replace(list, @"(?<![\w'])N'", "'");
-                object[] row = FirstRow("SELECT " + list, args);
-                for (int i = 0; i < row.Length; i++)
-                    args[named.Count > 0 ? named[i] : procedureParameters[name][i]] = row[i];
-            }
-            writer.WriteReturnStatus(RunProcedure(name, args, writer));
+            Match m = Regex.Match(sql, @"^\s*EXEC(?:UTE)?\s+([\w.\[\]]+)", IC);
+            writer.WriteReturnStatus(RunProcedure(m.Groups[1].Value, NewArguments(), writer));
             writer.WriteDone(TdsWriter.DoneProc, 0, 0, 0);
         }
 
@@ -252,15 +230,6 @@ namespace StandIn
         private static string FirstWord(string sql)
         {
             return Regex.Match(sql, @"^\s*(\w*)").Groups[1].Value.ToUpperInvariant();
-        }
-
-        /// <summary>去掉 '...' 之外的 -- 和 /* */ 注释。</summary>
-        private static string StripComments(string sql)
-        {
-            return Regex.Replace(sql, @"('[^']*')|--[^\n]*|/\*.*?\*/", delegate(Match m)
-            {
-                return m.Groups[1].Success ? m.Value : "";
-            }, RegexOptions.Singleline);
         }
     }
 }
