@@ -45,6 +45,16 @@ namespace MyShop.Tests
             return new OrderItem().Add(model);
         }
 
+        private static int IndexOf(DataRowCollection rows, int orderId)
+        {
+            for (int i = 0; i < rows.Count; i++)
+            {
+                if (Convert.ToInt32(rows[i]["orderId"]) == orderId)
+                    return i;
+            }
+            return -1;
+        }
+
         private static int Product(string name)
         {
             return CartTests.NewProduct(name, 1, 1m, 0m, 0m, 0f);
@@ -100,6 +110,7 @@ namespace MyShop.Tests
         {
             DatabaseFixture.Use(database);
             Order order = new Order();
+            int older = NewOrder(database + "Pay0", 0, 1m, 5, 1);
             int orderId = NewOrder(database + "Pay1", 0, 50m, 0, 1);
             Assert.False(order.IsPaid(orderId));
             Assert.True(CartTests.Has(order.QuickSearch(5), "orderId", orderId));
@@ -108,6 +119,9 @@ namespace MyShop.Tests
             model.MoneyReceipt = 20m;
             model.DeliverStatus = 2;
             Assert.Equal(1, order.Update(model));
+            // 处理过的今天订单仍排在较早订单之前
+            DataRowCollection byDate = order.GetDataSetOrderByDate().Tables[0].Rows;
+            Assert.True(IndexOf(byDate, orderId) < IndexOf(byDate, older));
             Assert.False(order.IsPaid(database + "Pay1"));
             Assert.True(CartTests.Has(order.QuickSearch(6), "orderId", orderId));
             Assert.True(CartTests.Has(order.QuickSearch(8), "orderId", orderId));
