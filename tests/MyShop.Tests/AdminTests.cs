@@ -95,12 +95,7 @@ namespace MyShop.Tests
 
         private static int[] Ids(DataSet ds)
         {
-            int[] ids = new int[ds.Tables[0].Rows.Count];
-            for (int i = 0; i < ids.Length; i++)
-            {
-                ids[i] = Convert.ToInt32(ds.Tables[0].Rows[i]["LogID"]);
-            }
-            return ids;
+            return ContentRows.Ids(ds, "LogID").ToArray();
         }
 
         [Theory]

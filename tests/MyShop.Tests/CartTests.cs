@@ -33,12 +33,7 @@ namespace MyShop.Tests
         /// </summary>
         internal static bool Has(DataSet ds, string column, int value)
         {
-            foreach (DataRow row in ds.Tables[0].Rows)
-            {
-                if (Convert.ToInt32(row[column]) == value)
-                    return true;
-            }
-            return false;
+            return ContentRows.Ids(ds, column).Contains(value);
         }
 
         private static CartInfo Line(string cartId, int productId, int quantity)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using MyShop.BLL;
@@ -43,16 +44,6 @@ namespace MyShop.Tests
             model.SubTotal = amount * price;
             model.PresentExp = exp;
             return new OrderItem().Add(model);
-        }
-
-        private static int IndexOf(DataRowCollection rows, int orderId)
-        {
-            for (int i = 0; i < rows.Count; i++)
-            {
-                if (Convert.ToInt32(rows[i]["orderId"]) == orderId)
-                    return i;
-            }
-            return -1;
         }
 
         private static int Product(string name)
@@ -120,8 +111,8 @@ namespace MyShop.Tests
             model.DeliverStatus = 2;
             Assert.Equal(1, order.Update(model));
             // 处理过的今天订单仍排在较早订单之前
-            DataRowCollection byDate = order.GetDataSetOrderByDate().Tables[0].Rows;
-            Assert.True(IndexOf(byDate, orderId) < IndexOf(byDate, older));
+            List<int> byDate = ContentRows.Ids(order.GetDataSetOrderByDate(), "orderId");
+            Assert.True(byDate.IndexOf(orderId) < byDate.IndexOf(older));
             Assert.False(order.IsPaid(database + "Pay1"));
             Assert.True(CartTests.Has(order.QuickSearch(6), "orderId", orderId));
             Assert.True(CartTests.Has(order.QuickSearch(8), "orderId", orderId));

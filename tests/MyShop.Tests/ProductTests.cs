@@ -21,12 +21,7 @@ namespace MyShop.Tests
         /// </summary>
         private static List<int> Ids(DataSet ds)
         {
-            List<int> ids = new List<int>();
-            foreach (DataRow dr in ds.Tables[0].Rows)
-            {
-                ids.Add(Convert.ToInt32(dr[0]));
-            }
-            return ids;
+            return ContentRows.Ids(ds, ds.Tables[0].Columns[0].ColumnName);
         }
 
         private int AddKind(string name)
