@@ -196,6 +196,7 @@ namespace MyShop.BLL {
 		public int Select(int id, bool action)
 		{
 			AnnounceInfo model = new AnnounceInfo();
+			if(GetModel(id)==null)return 0;
 			if(action==true)
 			{
 				string filter = " [isSelected] = 1 ";

@@ -24,7 +24,7 @@ namespace MyShop.BLL
         /// </summary>
         public Article()
         {
-            configInfo = config.GetModel();
+            configInfo = config.GetModel() ?? configInfo;
 
         }
 
@@ -35,6 +35,7 @@ namespace MyShop.BLL
         public Article(int articleId)
         {
             this._id = articleId;
+            configInfo = config.GetModel() ?? configInfo;
         }
 
         #endregion
@@ -346,6 +347,7 @@ namespace MyShop.BLL
         {
             ArticleInfo model_AddHit = new ArticleInfo();
             model_AddHit = this.Model;
+            if (model_AddHit == null) return;
             model_AddHit.Hits = model_AddHit.Hits + num;
             this.Model = model_AddHit;
         }
@@ -357,6 +359,7 @@ namespace MyShop.BLL
         {
             ArticleInfo model_AddCommentCount = new ArticleInfo();
             model_AddCommentCount = this.Model;
+            if (model_AddCommentCount == null) return;
             model_AddCommentCount.CommentCount = model_AddCommentCount.CommentCount + num;
             this.Model = model_AddCommentCount;
         }

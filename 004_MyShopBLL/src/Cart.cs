@@ -16,7 +16,7 @@ namespace MyShop.BLL
 		public Cart()
 		{
 			Config config = new Config();
-			configInfo = config.GetModel();
+			configInfo = config.GetModel() ?? configInfo;
 			if( !string.IsNullOrEmpty(configInfo.TablePrefix.Trim()) )tableName = configInfo.TablePrefix + "Cart";
 		}
 
@@ -227,6 +227,7 @@ namespace MyShop.BLL
 			MyShop.Model.CartInfo model = new MyShop.Model.CartInfo();
 			Cart cart = new Cart();
 			model = cart.GetModel( cartItemId );
+			if( model == null )return 0;
 			model.Quantity = quantity;
 
 			Product product = new Product();
@@ -320,7 +321,7 @@ namespace MyShop.BLL
 		{
 			DataSet ds = new DataSet();
 			ds = GetCartDataset( cartId );
-			if(ds.Tables[0].Rows.Count == 0 )return 0;
+			if(ds == null || ds.Tables[0].Rows.Count == 0 )return 0;
 			return ds.Tables[0].Rows.Count;
 		}
 		#region

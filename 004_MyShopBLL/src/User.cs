@@ -20,7 +20,7 @@ namespace MyShop.BLL
         public User()
         {
             Config config = new Config();
-            configInfo = config.GetModel();
+            configInfo = config.GetModel() ?? configInfo;
         }
         #endregion  成员方法
 
@@ -409,10 +409,13 @@ namespace MyShop.BLL
             model = GetModel(username);
             model.UserPassword = MyShop.Common.StringHelper.MD5(NewPwd.Trim());
 
-            if (Update(model, "username = '" + EscapeSql(model.UserName) + "'") != -1)
+            if (Update(model, "username = '" + EscapeSql(model.UserName) + "'") > 0)
                 msg += "<li> 修改成功,新密码为{" + NewPwd.Trim() + "}</li>";
             else
+            {
                 msg += "<li> 系统发生错误，请重新更改</li>";
+                return false;
+            }
 
             return true;
         }

@@ -23,7 +23,7 @@ namespace MyShop.BLL
 
         public bool IPAllowed(string forbiddenIp, string ip)//检查IP是否允许投票
         {
-            return ((forbiddenIp.IndexOf(ip)>=0)?false:true);            
+            return ((Array.IndexOf(forbiddenIp.Split(','), ip)>=0)?false:true);            
         }
         #endregion
     }

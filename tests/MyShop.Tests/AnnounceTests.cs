@@ -41,6 +41,9 @@ namespace MyShop.Tests
             announce.Select(old, true);
             Assert.Equal(new int[] { old }, ContentRows.Ids(announce.GetSelectedAnnounce(), "id").ToArray());
             Assert.Equal(new int[] { old }, ContentRows.Ids(announce.QuickSearch(1), "id").ToArray());
+            // 选中已删除的公告：不改动当前选中的
+            Assert.Equal(0, announce.Select(old + 1000, true));
+            Assert.Equal(new int[] { old }, ContentRows.Ids(announce.GetSelectedAnnounce(), "id").ToArray());
         }
 
         [Theory]

@@ -73,6 +73,7 @@ namespace MyShop.Tests
             Assert.Contains("数量不能为０", msg);
             Assert.Equal(0, cart.Update(penItem, 0, true));
             Assert.Equal(5, cart.GetModel(penItem).Quantity);
+            Assert.Equal(0, cart.Update(penItem + 1000, 2, true));
 
             Assert.Equal(1, cart.Delete(penItem));
             Assert.Equal(1, cart.RowsCount(cartId));

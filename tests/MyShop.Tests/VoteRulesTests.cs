@@ -18,6 +18,7 @@ namespace MyShop.Tests
             Assert.True(rules.TimeAllowed("25,26"));
             Assert.False(rules.IPAllowed("10.0.0.1,192.168.1.9", "192.168.1.9"));
             Assert.True(rules.IPAllowed("10.0.0.1", "127.0.0.1"));
+            Assert.True(rules.IPAllowed("10.0.0.12,192.168.1.9", "10.0.0.1"));
         }
     }
 }
