@@ -496,7 +496,7 @@ namespace MyShop.BLL
             ChannelInfo chaninfo = new ChannelInfo();
             chaninfo = chan.GetModel(channelId);
             int retValue = 0;
-            switch (chaninfo.ModuleType)
+            switch (chaninfo == null ? 0 : chaninfo.ModuleType)
             {
 
                 case 1:

@@ -198,6 +198,7 @@ namespace MyShop.BLL {
 			string filter = " [Isdefault] = 1 ";
 			DataSet ds = new DataSet();
 			PaymentTypeInfo model =  new PaymentTypeInfo();
+			if( GetModel(typeId) == null )return 0;
 			ds = GetDataSet(filter);
 			if( ds.Tables[0].Rows.Count > 0)
 			{

@@ -73,6 +73,9 @@ namespace MyShop.Tests
             Assert.Equal(1, cls.Enable(abroad, false));
             Assert.Equal(new int[] { home }, ContentRows.Ids(cls.GetClassList(top), "ClassID").ToArray());
             Assert.Equal(abroad, cls.GetLeftChild(top));
+            // 频道410没有记录：仍删除栏目
+            Assert.Equal(1, cls.Delete(410, home));
+            Assert.Null(cls.GetModel(home));
         }
 
         [Theory]

@@ -63,6 +63,8 @@ namespace MyShop.Tests
             Assert.Equal(1, paymentType.MakeDefault(card));
             Assert.Equal(0, paymentType.GetModel(cash).IsDefault);
             Assert.Equal(1, paymentType.GetModel(card).IsDefault);
+            Assert.Equal(0, paymentType.MakeDefault(card + 1000));
+            Assert.Equal(1, paymentType.GetModel(card).IsDefault);
 
             model.TypeName = " ";
             Assert.Equal(0, paymentType.Add(model, out msg));
