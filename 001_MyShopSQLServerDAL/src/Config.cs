@@ -368,7 +368,7 @@ namespace MyShop.SQLServerDAL
 					new SqlParameter("@payOnlineProvider", SqlDbType.Int),
 					new SqlParameter("@payOnlineShopID", SqlDbType.NVarChar),
 					new SqlParameter("@payOnlineKey", SqlDbType.NVarChar),
-					new SqlParameter("@payOnlineRate", DbType.Double),
+					new SqlParameter("@payOnlineRate", SqlDbType.Float),
 					new SqlParameter("@prefix_PaymentNum", SqlDbType.NVarChar),
                     new SqlParameter("@country", SqlDbType.NVarChar),
 					new SqlParameter("@province", SqlDbType.NVarChar),

@@ -382,7 +382,7 @@ namespace MyShop.SQLServerDAL
                     return null;
                 }
 
-                filter = "  datediff(d,inputTime,'" + dtNow.ToString() + "') = 0 order by InputTime Desc ";
+                filter = "  datediff(d,inputTime,'" + dtNow.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "') = 0 order by InputTime Desc ";
             }
 
             return GetDataSet(filter);

@@ -353,7 +353,7 @@ namespace MyShop.AccessDAL
                 {
                     return null;
                 }
-                strWhere = "  DateDiff('d',inputTime,'" + date.ToString() + "') = 0 order by InputTime Desc ";
+                strWhere = "  DateDiff('d',inputTime,'" + date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "') = 0 order by InputTime Desc ";
             }
             return GetDataSet(strWhere);
         }
