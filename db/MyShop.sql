@@ -282,7 +282,7 @@ SELECT * FROM My_BankrollItem
 WHERE @type < 1 OR @type > 5
     OR (@type = 1 AND DateDiff(d, dateAndTime, getdate()) < 10)
     OR (@type = 2 AND DateDiff(m, dateAndTime, getdate()) < 1)
-    OR (@type IN (3, 5) AND income_payout = 1) OR (@type = 4 AND income_payout = 2)
+    OR (@type = 3 AND income_payout = 1) OR (@type IN (4, 5) AND income_payout = 2)
 ORDER BY ItemId DESC;
 GO
 

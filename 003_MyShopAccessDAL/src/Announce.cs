@@ -36,7 +36,7 @@ namespace MyShop.AccessDAL
 				new OleDbParameter("@title",OleDbType.VarWChar),
 				new OleDbParameter("@content",OleDbType.VarWChar),
 				new OleDbParameter("@author",OleDbType.VarWChar),
-				new OleDbParameter("@addTime",DbType.DateTime),
+				new OleDbParameter("@addTime",OleDbType.Date),
 				new OleDbParameter("@isSelected",OleDbType.VarWChar),
 				new OleDbParameter("@outTime",OleDbType.VarWChar)};
             parameters[0].Value = model.Title;
@@ -72,7 +72,7 @@ namespace MyShop.AccessDAL
 				new OleDbParameter("@title",OleDbType.VarWChar),
 				new OleDbParameter("@content",OleDbType.VarWChar),
 				new OleDbParameter("@author",OleDbType.VarWChar),
-				new OleDbParameter("@addTime",DbType.DateTime),
+				new OleDbParameter("@addTime",OleDbType.Date),
 				new OleDbParameter("@isSelected",OleDbType.VarWChar),
 				new OleDbParameter("@outTime",OleDbType.VarWChar)};
 			parameters[0].Value = model.Title;

@@ -296,7 +296,7 @@ namespace MyShop.AccessDAL
                     tempStr = " Where  Income_Payout= 2 ";
                     break;
                 case 5:  //消费
-                    tempStr = " Where  Income_Payout= 1 ";
+                    tempStr = " Where  Income_Payout= 2 ";
                     break;
 
             }

@@ -34,7 +34,7 @@ namespace MyShop.AccessDAL
 											   new OleDbParameter("@productId",OleDbType.Integer),
 											   new OleDbParameter("@cartId",OleDbType.VarWChar),
 											   new OleDbParameter("@quantity",OleDbType.Integer),
-											   new OleDbParameter("@updateTime",DbType.DateTime),
+											   new OleDbParameter("@updateTime",OleDbType.Date),
 											   new OleDbParameter("@subtotal",OleDbType.Currency),
 											   new OleDbParameter("@presentId",OleDbType.Integer)};
                 parameters[0].Value = model.ProductId;
@@ -162,7 +162,7 @@ namespace MyShop.AccessDAL
             OleDbParameter[] parameters = { new OleDbParameter("@productId",OleDbType.Integer),
 											   new OleDbParameter("@cartId",OleDbType.VarWChar),
 											   new OleDbParameter("@quantity",OleDbType.Integer),
-											   new OleDbParameter("@updateTime",DbType.DateTime),
+											   new OleDbParameter("@updateTime",OleDbType.Date),
 											   new OleDbParameter("@subtotal",OleDbType.Currency),
 											   new OleDbParameter("@presentId",OleDbType.Integer)};
             parameters[0].Value = model.ProductId;
@@ -196,7 +196,7 @@ namespace MyShop.AccessDAL
                     sql = " Select *  From " + tableName + "  	Where DateDiff('m',updateTime,now()) =0	order by [CartId] Desc ";
                     break;
                 default:
-                    sql = " Select * From [" + configInfo.TablePrefix + "Cart] order by [CartId] Desc ";
+                    sql = " Select * From [" + tableName + "] order by [CartId] Desc ";
                     break;
             }
             return Query(sql);

@@ -360,7 +360,7 @@ namespace MyShop.AccessDAL
 											  new OleDbParameter("@payOnlineProvider", OleDbType.Integer),
 											  new OleDbParameter("@payOnlineShopID", OleDbType.VarWChar),
 											  new OleDbParameter("@payOnlineKey", OleDbType.VarWChar),
-											  new OleDbParameter("@payOnlineRate", DbType.Double),
+											  new OleDbParameter("@payOnlineRate", OleDbType.Double),
 											  new OleDbParameter("@prefix_PaymentNum", OleDbType.VarWChar),
 											  new OleDbParameter("@country", OleDbType.VarWChar),
 											  new OleDbParameter("@province", OleDbType.VarWChar),

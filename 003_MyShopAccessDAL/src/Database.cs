@@ -171,6 +171,7 @@ namespace MyShop.AccessDAL
             PrepareCommand(cmd, connection, null, commandType, commandText, commandParameters, out mustCloseConnection);
             int retval = cmd.ExecuteNonQuery();
             cmd.Parameters.Clear();
+            cmd.CommandType = CommandType.Text;
             cmd.CommandText = "SELECT @@identity";
             intIdentity = Convert.ToInt32(cmd.ExecuteScalar());
             if (mustCloseConnection)

@@ -257,7 +257,7 @@ namespace MyShop.AccessDAL
                     sql = " Select * From " + tableName + " Where [orderId] in (Select [orderId] From  " + configInfo.TablePrefix + "orders Where  DateDiff('m',inputTime,now()) < 1 ) order by [ItemId] Desc ";
                     break;
                 default:
-                    sql = " Select * From [" + configInfo.TablePrefix + "OrderItems] order by [ItemId] Desc ";
+                    sql = " Select * From [" + tableName + "] order by [ItemId] Desc ";
                     break;
             }
             ds = Database.ExecuteDataSet(sql, param);
@@ -301,11 +301,11 @@ namespace MyShop.AccessDAL
                 case  0:
                     sql = "\tselect  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName +
 "]  Where [OrderId] In( Select [orderId] From [" + configInfo.TablePrefix + "Orders] Where  deliverStatus = 1  )\tgroup by [" +
-tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
+tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
                     break;
                 default:
                     sql = " select  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal " +
-              "\tFrom   [" + tableName + "]  \tgroup by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC   ";
+              "\tFrom   [" + tableName + "]  \tgroup by [" + tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC   ";
                     break;
             }
             return Query(sql);
@@ -322,22 +322,22 @@ tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
                     case 1:     //本日
                         sql = "\tselect  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName +
                               "] Where [OrderId]\tIn( Select [orderId] From [" + configInfo.TablePrefix + "Orders] Where DateDiff('d',InputTime,now()) = 0  and deliverStatus = 1  )group by [" +
-                              tableName + "].productId \t ORDER BY Sum(My_OrderItems.Amount) DESC";
+                              tableName + "].productId \t ORDER BY Sum([" + tableName + "].Amount) DESC";
                         break;
                     case 2:     //本周
                         sql = " select  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName +
                               "] Where [OrderId] In( Select [orderId] From [" + configInfo.TablePrefix + "Orders] Where DateDiff('ww',InputTime,now()) = 0  and deliverStatus = 1   ) group by [" +
-                              tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
+                              tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
                         break;
                     case 3:     //本月
                         sql = " select  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName +
                               "] \tWhere [OrderId]\tIn( Select [orderId] From [" + configInfo.TablePrefix + "Orders] Where DateDiff('m',InputTime,now()) = 0  and deliverStatus = 1   ) group by [" +
-                              tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
+                              tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
                         break;
                     default:
                         sql = " select  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName +
                               "] \tWhere [OrderId]\tIn( Select [orderId] From [" + configInfo.TablePrefix + "Orders] Where deliverStatus = 1   ) group by [" +
-                              tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
+                              tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
                         break;
                 }
             }
@@ -348,21 +348,21 @@ tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
                     case 1:     //本日
                         sql = "\tselect  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName +
                               "] \tWhere [OrderId]\t\tIn( Select [orderId] From [" + configInfo.TablePrefix + "Orders] Where DateDiff('d',InputTime,now()) = 0 )\tgroup by [" +
-                              tableName + "].productId \t ORDER BY Sum(My_OrderItems.Amount) DESC";
+                              tableName + "].productId \t ORDER BY Sum([" + tableName + "].Amount) DESC";
                         break;
                     case 2:     //本周
                         sql = " select  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName +
                               "] \tWhere [OrderId]\tIn( Select [orderId] From [" + configInfo.TablePrefix + "Orders] Where DateDiff('ww',InputTime,now()) = 0 )\tgroup by [" +
-                              tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
+                              tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
                         break;
                     case 3:     //本月
                         sql = " select  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName +
                               "] \tWhere [OrderId]\t\tIn( Select [orderId] From [" + configInfo.TablePrefix + "Orders] Where DateDiff('m',InputTime,now()) = 0 )\tgroup by [" +
-                              tableName + "].productId \tORDER BY Sum(My_OrderItems.Amount) DESC";
+                              tableName + "].productId \tORDER BY Sum([" + tableName + "].Amount) DESC";
                         break;
                     default:
                         sql = " select  [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName +
-                              "] group by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
+                              "] group by [" + tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
                         break;
                 }
             }
@@ -382,19 +382,19 @@ tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC";
                 if (field == "inputtime")
                 {
                     sql = "\tSelect [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName +
-                       "] \tWhere [OrderId]\tin (Select [orderId] From " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],@keywords)=0 and deliverStatus = 1   ) group by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC ";
+                       "] \tWhere [OrderId]\tin (Select [orderId] From " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],@keywords)=0 and deliverStatus = 1   ) group by [" + tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC ";
                 }
                 else
-                    sql = " Select [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName + "] Where [productId] in (Select [productId] From " + configInfo.TablePrefix + "Products Where  [productName] like  '%' + @keywords + '%'  )\tand  [orderId] in (Select [orderId] From " + configInfo.TablePrefix + "orders Where  deliverStatus = 1  )\tgroup by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC ";
+                    sql = " Select [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName + "] Where [productId] in (Select [productId] From " + configInfo.TablePrefix + "Products Where  [productName] like  '%' + @keywords + '%'  )\tand  [orderId] in (Select [orderId] From " + configInfo.TablePrefix + "orders Where  deliverStatus = 1  )\tgroup by [" + tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC ";
             }
             else
             {
                 if (field == "inputtime")
                 {
-                    sql = "\tSelect [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName + "] \tWhere [OrderId]\tin (Select [orderId] From " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],@keywords)=0  ) group by [" + tableName + "].productId  \tORDER BY Sum(My_OrderItems.Amount) DESC ";
+                    sql = "\tSelect [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal\tFrom   [" + tableName + "] \tWhere [OrderId]\tin (Select [orderId] From " + configInfo.TablePrefix + "orders Where  DateDiff('d',[InputTime],@keywords)=0  ) group by [" + tableName + "].productId  \tORDER BY Sum([" + tableName + "].Amount) DESC ";
                 }
                 else
-                    sql = " Select [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName + "] Where [productId] in (Select [productId] From " + configInfo.TablePrefix + "Products Where  [productName] like  '%' + @keywords + '%'  )\tgroup by [" + tableName + "].productId  ORDER BY Sum(My_OrderItems.Amount) DESC ";
+                    sql = " Select [" + tableName + "].productId,sum([" + tableName + "].amount) As [amount] ,sum([" + tableName + "].subtotal) As subTotal From   [" + tableName + "] Where [productId] in (Select [productId] From " + configInfo.TablePrefix + "Products Where  [productName] like  '%' + @keywords + '%'  )\tgroup by [" + tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC ";
             }
 
 

@@ -29,7 +29,7 @@ namespace MyShop.AccessDAL
 			OleDbParameter[] param=new OleDbParameter[]{
 					new OleDbParameter("@typeName",OleDbType.VarWChar),
 					new OleDbParameter("@intro",OleDbType.VarWChar),
-					new OleDbParameter("@discount",DbType.Single),
+					new OleDbParameter("@discount",OleDbType.Single),
 					new OleDbParameter("@isDefault",OleDbType.Integer),
 					new OleDbParameter("@orderId",OleDbType.Integer),
 					new OleDbParameter("@isDisabled",OleDbType.Integer)
@@ -187,7 +187,7 @@ namespace MyShop.AccessDAL
 			OleDbParameter[] param=new OleDbParameter[]{
 					new OleDbParameter("@typeName",OleDbType.VarWChar),
 					new OleDbParameter("@intro",OleDbType.VarWChar),
-					new OleDbParameter("@discount",DbType.Single),
+					new OleDbParameter("@discount",OleDbType.Single),
 					new OleDbParameter("@isDefault",OleDbType.Integer),
 					new OleDbParameter("@orderId",OleDbType.Integer),
 					new OleDbParameter("@isDisabled",OleDbType.Integer)

@@ -373,7 +373,7 @@ namespace MyShop.AccessDAL
         {
             int result = -1;
 
-            result = Database.ExecuteNonQuery(" Delete * From [" + configInfo.TablePrefix + "Users] Where [userId] = " + userId);
+            result = Database.ExecuteNonQuery(" Delete * From [" + tableName + "] Where [userId] = " + userId);
             if (result < 1) return -1;
 
             Order bllOrder = new Order();

@@ -90,6 +90,7 @@ namespace MyShop.Tests
             Assert.True(Has(ledger.QuickSearch(2), topUp) && !Has(ledger.QuickSearch(2), withdraw));
             Assert.True(Has(ledger.QuickSearch(3), topUp) && !Has(ledger.QuickSearch(3), withdraw));
             Assert.True(Has(ledger.QuickSearch(4), withdraw) && !Has(ledger.QuickSearch(4), topUp));
+            Assert.False(Has(ledger.QuickSearch(5), topUp));
             Assert.True(Has(ledger.QuickSearch(0), topUp) && Has(ledger.QuickSearch(0), withdraw));
 
             Assert.True(Has(ledger.KeywordsSearch("bankname", database + "agr"), topUp));
