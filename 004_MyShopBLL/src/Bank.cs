@@ -188,6 +188,7 @@ namespace MyShop.BLL
             string filter = " [Isdefault] = 1 ";
             DataSet ds = new DataSet();
             MyShop.Model.BankInfo model = new MyShop.Model.BankInfo();
+            if (GetModel(BankID) == null) return 0;
             ds = GetDataSet(filter);
             if (ds.Tables[0].Rows.Count > 0)
             {

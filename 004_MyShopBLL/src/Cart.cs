@@ -125,6 +125,7 @@ namespace MyShop.BLL
 			Product product = new Product();
 			MyShop.Model.ProductInfo productModel = new MyShop.Model.ProductInfo();
 			productModel = product.GetModel(model.ProductId);
+			if( productModel == null )return 0;
 			model.Subtotal = model.Quantity*productModel.Price;
 			return Add(model);
 		}
@@ -158,6 +159,7 @@ namespace MyShop.BLL
 			Product product = new Product();
 			MyShop.Model.ProductInfo productModel = new MyShop.Model.ProductInfo();
 			productModel = product.GetModel(model.ProductId);
+			if( productModel == null )return 0;
 			if( isMember )
 			{
 				decimal price = productModel.Price;
@@ -233,6 +235,7 @@ namespace MyShop.BLL
 			Product product = new Product();
 			MyShop.Model.ProductInfo productModel = new MyShop.Model.ProductInfo();
 			productModel = product.GetModel(model.ProductId );
+			if( productModel == null )return 0;
 			if( isMember )
 			{
 				decimal price= productModel.Price;

@@ -201,6 +201,7 @@ namespace MyShop.BLL
             string filter = " [Isdefault] = 1 ";
             DataSet ds = new DataSet();
             DeliverTypeInfo model = new DeliverTypeInfo();
+            if (GetModel(typeId) == null) return 0;
             ds = GetDataSet(filter);
             if (ds.Tables[0].Rows.Count > 0)
             {

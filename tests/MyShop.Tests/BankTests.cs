@@ -48,6 +48,8 @@ namespace MyShop.Tests
             Assert.Equal(1, bank.MakeDefault(icbc));
             Assert.Equal(1, bank.MakeDefault(boc));
             Assert.Equal(0, bank.GetModel(icbc).IsDefault);
+            Assert.Equal(0, bank.MakeDefault(boc + 1000));
+            Assert.Equal(1, bank.GetModel(boc).IsDefault);
             DataSet enabled = bank.GetDataSetEnabledOrderByOrderId();
             Assert.Equal(boc, Convert.ToInt32(enabled.Tables[0].Rows[0]["BankID"]));
             Assert.False(Has(enabled, icbc));

@@ -77,6 +77,9 @@ namespace MyShop.Tests
 
             Assert.Equal(1, cart.Delete(penItem));
             Assert.Equal(1, cart.RowsCount(cartId));
+            // 商品已删除：重算购物车跳过该行
+            Assert.Equal(1, new Product().Delete(ink));
+            Assert.True(cart.Update(cartId, true));
             Assert.Equal(1, cart.Delete(" cartId='" + cartId + "'"));
             Assert.Equal(0, cart.RowsCount(cartId));
             Assert.False(cart.Update(cartId, true));

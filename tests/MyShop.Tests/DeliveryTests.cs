@@ -36,6 +36,8 @@ namespace MyShop.Tests
             Assert.Equal(1, deliverType.MakeDefault(post));
             Assert.Equal(0, deliverType.GetModel(ems).IsDefault);
             Assert.Equal(1, deliverType.GetModel(post).IsDefault);
+            Assert.Equal(0, deliverType.MakeDefault(post + 1000));
+            Assert.Equal(1, deliverType.GetModel(post).IsDefault);
 
             model.TypeName = "";
             Assert.Equal(0, deliverType.Add(model, out msg));
