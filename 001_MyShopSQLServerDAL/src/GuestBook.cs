@@ -216,7 +216,7 @@ namespace MyShop.SQLServerDAL
 				                                  Database.MakeInParam("@GuestName",SqlDbType.NVarChar,20,model.GuestName),
 				                                  Database.MakeInParam("@content",SqlDbType.NText,0,model.content),
 				                                  Database.MakeInParam("@QQ",SqlDbType.NVarChar,50,model.QQ),
-				                                  Database.MakeInParam("@Email",SqlDbType.NVarChar,50,model.Email),
+				                                  Database.MakeInParam("@Email",SqlDbType.NVarChar,255,model.Email),
 				                                  Database.MakeInParam("@HomePage",SqlDbType.NVarChar,50,model.HomePage),
 				                                  Database.MakeInParam("@LeaveTime",SqlDbType.DateTime,8,model.LeaveTime),
 				                                  Database.MakeInParam("@Reply",SqlDbType.NText,0,model.Reply),

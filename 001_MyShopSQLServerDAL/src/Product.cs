@@ -515,7 +515,7 @@ namespace MyShop.SQLServerDAL
 			SqlParameter[] param={
 								 Database.MakeInParam("@keywords",SqlDbType.NVarChar,50,keywords.ToLower())
 								 };
-			string sql=" select *  from "+tableName+" where   (productName like '%'+@keywords+'%' or trademarkName like '%'+@keywords+'%') and enableSale=1 ";
+			string sql=" select *  from "+tableName+" where   (productName like '%'+@keywords+'%' or trademarkName like '%'+@keywords+'%') and enableSale=1 and Deleted=0 ";
 			
 			return Database.ExecuteDataSet(sql,param);
 

@@ -223,7 +223,7 @@ namespace MyShop.AccessDAL
 					Database.MakeInParam("@GuestName", OleDbType.VarWChar,20, model.GuestName),
 					Database.MakeInParam("@content", OleDbType.VarWChar,0, model.content),
 					Database.MakeInParam("@QQ", OleDbType.VarWChar,50, model.QQ),
-                    Database.MakeInParam("@Email", OleDbType.VarWChar,50, model.Email),
+                    Database.MakeInParam("@Email", OleDbType.VarWChar,255, model.Email),
                     Database.MakeInParam("@HomePage", OleDbType.VarWChar,50, model.HomePage),
                     Database.MakeInParam("@LeaveTime", OleDbType.DBTimeStamp,8, model.LeaveTime),
                     Database.MakeInParam("@Reply", OleDbType.VarWChar,0, model.Reply),

@@ -524,7 +524,7 @@ namespace MyShop.AccessDAL
 				return null;
 			OleDbParameter[] parameters = {Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower()),Database.MakeInParam("@keywords2",OleDbType.VarWChar,50,keywords.ToLower())};
 									    
-			string strSql=" select *  from "+tableName+" where   (productName like '%' + @keywords + '%' or trademarkName like '%' + @keywords2 + '%') and enableSale=1 ";
+			string strSql=" select *  from "+tableName+" where   (productName like '%' + @keywords + '%' or trademarkName like '%' + @keywords2 + '%') and enableSale=1 and Deleted=0 ";
 
 
 			return Database.ExecuteDataSet(strSql,parameters);

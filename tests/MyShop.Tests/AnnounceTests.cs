@@ -59,6 +59,7 @@ namespace MyShop.Tests
             model.content = new string('长', 300);
             model.QQ = "123456789";
             model.HomePage = "http://example.com/home";
+            model.Email = new string('m', 60) + "@example.com";
             model.LeaveTime = DateTime.Now.ToString();
             int first = guestBook.Add(model, out msg);
             int second = guestBook.Add(model, out msg);
@@ -74,6 +75,7 @@ namespace MyShop.Tests
             Assert.Equal(post.Reply, guestBook.GetModel(first).Reply);
 
             Assert.Equal(1, guestBook.Pass(first, true));
+            Assert.Equal(model.Email, guestBook.GetModel(first).Email);
             List<int> passed = ContentRows.Ids(guestBook.GetPassedList(), "GuestId");
             Assert.Contains(first, passed);
             Assert.DoesNotContain(second, passed);

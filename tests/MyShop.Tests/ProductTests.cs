@@ -209,6 +209,8 @@ namespace MyShop.Tests
             Assert.Contains(onSale, found);
             Assert.Contains(byBrand, found);
             Assert.DoesNotContain(offSale, found);
+            Assert.Equal(1, product.MoveToRecycle(onSale));
+            Assert.DoesNotContain(onSale, Ids(product.KeywordsSearch("kettle")));
             Assert.Null(product.KeywordsSearch(" "));
         }
 
