@@ -317,7 +317,7 @@ namespace MyShop.AccessDAL
                     strWhere = " invoiced = 0 and needInvoice = 1 order by InputTime Desc  ";
                     break;
                 case 10:	//没有发货的订单
-                    strWhere = "  DeliverStatus !=3  order by InputTime Desc ";
+                    strWhere = "  DeliverStatus <>3  order by InputTime Desc ";
                     break;
                 case 11:	//已经发货的订单
                     strWhere = " DeliverStatus = 3  order by InputTime Desc ";
@@ -375,7 +375,9 @@ namespace MyShop.AccessDAL
         public int AddUserExp(int orderId)
         {
             int clientId = -1;
-            int.TryParse(GetDataSet(" [orderId] = " + orderId).Tables[0].Rows[0]["clientId"].ToString(), out clientId);
+            DataSet dsOrder = GetDataSet(" [orderId] = " + orderId);
+            if (dsOrder.Tables[0].Rows.Count == 0) return -1;
+            int.TryParse(dsOrder.Tables[0].Rows[0]["clientId"].ToString(), out clientId);
             if (clientId < 1) return -1;
             AccessDAL.OrderItem orderItem = new OrderItem();
             DataSet ds = new DataSet();
@@ -388,7 +390,9 @@ namespace MyShop.AccessDAL
             //给用户加经验
             AccessDAL.User user = new User();
             UserInfo userinfo = new UserInfo();
-            userinfo = user.GetModel(user.GetDataSet(" [userId] = " + clientId).Tables[0].Rows[0]);
+            DataSet dsUser = user.GetDataSet(" [userId] = " + clientId);
+            if (dsUser.Tables[0].Rows.Count == 0) return -1;
+            userinfo = user.GetModel(dsUser.Tables[0].Rows[0]);
             userinfo.UserExp += exp;
             user.Update(userinfo, " [userId] = " + clientId);
             return exp;

@@ -55,7 +55,7 @@ namespace MyShop.AccessDAL
             sql += "msn,";
             sql += "islocked,";
             sql += "balance,";
-            sql += "userExp";
+            sql += "userExp,lastLoginIP,loginTimes,lastLoginTime";
             sql += ") values(";
             sql += "@username,";
             sql += "@nickname,";
@@ -74,7 +74,7 @@ namespace MyShop.AccessDAL
             sql += "@msn,";
             sql += "@islocked,";
             sql += "@balance,";
-            sql += "@userExp";
+            sql += "@userExp,@LastLoginIP,@LoginTimes,@LastLoginTime";
             sql += ") ";
 
             OleDbParameter[] param = new OleDbParameter[] {
@@ -146,7 +146,7 @@ namespace MyShop.AccessDAL
                 "msn= @msn," +
                 "islocked=@islocked," +
                 "balance=@balance," +
-                "userExp=@userExp" +
+                "userExp=@userExp,LastLoginIP=@LastLoginIP,LoginTimes=@LoginTimes,LastLoginTime=@LastLoginTime" +
                 "  where " + filter;
             OleDbParameter[] param = new OleDbParameter[] {
 				Database.MakeInParam("@username", OleDbType.VarWChar, 20, model.UserName),
@@ -325,6 +325,12 @@ namespace MyShop.AccessDAL
                 model.Balance = Convert.ToDecimal(dr["balance"]);
             if (dr["UserExp"].ToString() != "")
                 model.UserExp = Convert.ToInt32(dr["userExp"]);
+            if (dr["LastLoginIP"].ToString() != "")
+                model.LastLoginIP = dr["LastLoginIP"].ToString();
+            if (dr["LoginTimes"].ToString() != "")
+                model.LoginTimes = Convert.ToInt32(dr["LoginTimes"]);
+            if (dr["LastLoginTime"].ToString() != "")
+                model.LastLoginTime = dr["LastLoginTime"].ToString();
 
             return model;
         }

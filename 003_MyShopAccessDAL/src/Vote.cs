@@ -34,7 +34,7 @@ namespace MyShop.AccessDAL
 				return -1;
 			}
 
-            string strSql = "insert into " + tableName + "(Title,Content,Number,VoteTime,EndTime,VoteType,IsSelected)  values(@Title,@Content,@Number,@VoteTime,@EndTime,@VoteType,@IsSelected)  ";
+            string strSql = "insert into " + tableName + "(Title,Content,[Number],VoteTime,EndTime,VoteType,IsSelected)  values(@Title,@Content,@Number,@VoteTime,@EndTime,@VoteType,@IsSelected)  ";
             OleDbParameter[] parameters = {
                                               Database.MakeInParam("@Title",OleDbType.VarWChar,0,model.Title),
                                               Database.MakeInParam("@Content",OleDbType.VarWChar,0,model.Content),

@@ -87,6 +87,7 @@ namespace MyShop.Tests
 
             // 游客订单没有用户可加经验
             Assert.Equal(-1, order.AddUserExp(NewOrder(database + "Own3", 0, 1m, 0, 1)));
+            Assert.Equal(-1, order.AddUserExp(orderId + 1000));
             Assert.Equal(-1, order.Add(null, out msg));
             Assert.Contains("数据不能为空", msg);
         }

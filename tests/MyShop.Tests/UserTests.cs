@@ -111,11 +111,15 @@ namespace MyShop.Tests
             Assert.Equal(1, user.Update(model));
             model.Email = "dave@example.org";
             model.RealName = "Dave";
+            model.LastLoginIP = "10.0.0.9";
+            model.LoginTimes = 7;
             Assert.True(user.Update(out msg, model), msg);
 
             UserInfo saved = user.GetModel(model.UserId);
             Assert.Equal("Dave", saved.RealName);
             Assert.Equal("dave@example.org", saved.Email);
+            Assert.Equal("10.0.0.9", saved.LastLoginIP);
+            Assert.Equal(7, saved.LoginTimes);
             Assert.Equal(new DateTime(2001, 2, 3, 4, 5, 6), DateTime.Parse(saved.Regtime));
 
             model.Email = "bad";
