@@ -24,7 +24,7 @@ namespace MyShop.BLL
         /// </summary>
         public Article()
         {
-            configInfo = config.GetModel() ?? configInfo;
+            configInfo = config.GetModel();
 
         }
 
@@ -35,7 +35,7 @@ namespace MyShop.BLL
         public Article(int articleId)
         {
             this._id = articleId;
-            configInfo = config.GetModel() ?? configInfo;
+            configInfo = config.GetModel();
         }
 
         #endregion

@@ -121,7 +121,7 @@ namespace MyShop.BLL
             }
         }
 
-        //获取配置信息
+        //获取配置信息，没有记录时返回默认配置
         public MyShop.Model.ConfigInfo GetModel()
         {
             DataSet ds = new DataSet();
@@ -133,7 +133,7 @@ namespace MyShop.BLL
             }
             else
             {
-                return null;
+                return new MyShop.Model.ConfigInfo();
             }
         }
 

@@ -16,7 +16,7 @@ namespace MyShop.BLL
 		public DeliverItem()
 		{
 			Config config = new Config();
-			configInfo = config.GetModel() ?? configInfo;
+			configInfo = config.GetModel();
 			if( !string.IsNullOrEmpty(configInfo.TablePrefix.Trim()) )tableName = configInfo.TablePrefix + "DeliverItem";
 		}
 		#region 重写方法

@@ -15,7 +15,7 @@ namespace MyShop.BLL
         public InvoiceItem()
         {
             Config config = new Config();
-            configInfo = config.GetModel() ?? configInfo;
+            configInfo = config.GetModel();
             if (!string.IsNullOrEmpty(configInfo.TablePrefix.Trim())) tableName = configInfo.TablePrefix + "InvoiceItem";    
         }
         public int Add(MyShop.Model.InvoiceItemInfo model)

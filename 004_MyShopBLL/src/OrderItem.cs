@@ -15,7 +15,7 @@ namespace MyShop.BLL
         public OrderItem()
         {
             Config config = new Config();
-            configInfo = config.GetModel() ?? configInfo;
+            configInfo = config.GetModel();
             if (!string.IsNullOrEmpty(configInfo.TablePrefix.Trim())) tableName = configInfo.TablePrefix + "OrderItems";
         }
         public int Add(MyShop.Model.OrderItemInfo model)

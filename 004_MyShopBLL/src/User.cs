@@ -20,7 +20,7 @@ namespace MyShop.BLL
         public User()
         {
             Config config = new Config();
-            configInfo = config.GetModel() ?? configInfo;
+            configInfo = config.GetModel();
         }
         #endregion  成员方法
 
