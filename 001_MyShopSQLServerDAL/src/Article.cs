@@ -100,7 +100,6 @@ namespace MyShop.SQLServerDAL
             }
             try
             {
-                ds = new DataSet();
                 ds = Database.ExecuteDataSet(sql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {

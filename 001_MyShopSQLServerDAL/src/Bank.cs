@@ -111,8 +111,7 @@ namespace MyShop.SQLServerDAL
 			}
 			try
 			{
-				DataSet ds=new DataSet();
-				ds = Database.ExecuteDataSet(sql);
+				DataSet ds = Database.ExecuteDataSet(sql);
 				if(ds.Tables[0].Rows.Count>0)
 				{
 					result = true;

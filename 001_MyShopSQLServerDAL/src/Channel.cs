@@ -481,8 +481,7 @@ namespace MyShop.SQLServerDAL
             }
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(strSql.ToString());
+                DataSet ds = Database.ExecuteDataSet(strSql.ToString());
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     ret = true;

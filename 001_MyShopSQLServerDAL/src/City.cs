@@ -98,8 +98,7 @@ namespace MyShop.SQLServerDAL
             }
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(sql);
+                DataSet ds = Database.ExecuteDataSet(sql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     result= true;

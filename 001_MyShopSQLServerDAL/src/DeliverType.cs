@@ -101,8 +101,7 @@ namespace MyShop.SQLServerDAL
             }
             try
             {
-                DataSet dataSet = new DataSet();
-                dataSet = Database.ExecuteDataSet(strSql.ToString());
+                DataSet dataSet = Database.ExecuteDataSet(strSql.ToString());
                 if (dataSet.Tables[0].Rows.Count > 0)
                 {
                     result = true;

@@ -89,7 +89,6 @@ namespace MyShop.SQLServerDAL
 
 		    try
 		    {
-		        ds = new DataSet();
                 ds = Database.ExecuteDataSet(strSql);
 
 		        if(ds.Tables[0].Rows.Count > 0)

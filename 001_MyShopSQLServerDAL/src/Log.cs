@@ -93,8 +93,7 @@ namespace MyShop.SQLServerDAL
             }
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(sql);
+                DataSet ds = Database.ExecuteDataSet(sql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     result = true;

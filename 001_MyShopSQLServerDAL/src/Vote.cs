@@ -79,8 +79,7 @@ namespace MyShop.SQLServerDAL
             }
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(strSql);
+                DataSet ds = Database.ExecuteDataSet(strSql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     result = true;
