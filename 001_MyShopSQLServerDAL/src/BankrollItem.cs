@@ -322,7 +322,7 @@ namespace MyShop.SQLServerDAL
         {
             SqlParameter[] parameters = {
 					Database.MakeInParam("@type",SqlDbType.Int,4,searchType)};
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "BankrollItemQuickSearch", parameters, out ds);
             return ds;
         }
@@ -337,7 +337,7 @@ namespace MyShop.SQLServerDAL
             SqlParameter[] parameters = {
 					Database.MakeInParam("@field",SqlDbType.NVarChar,50,field.ToLower()),
 				Database.MakeInParam("@keywords",SqlDbType.NVarChar,50,keywords.ToLower())};
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "BankrollItemKeywordsSearch", parameters, out ds);
             return ds;
         }

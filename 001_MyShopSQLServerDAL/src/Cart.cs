@@ -222,7 +222,7 @@ namespace MyShop.SQLServerDAL
             SqlParameter[] parm =  { 
                                       Database.MakeInParam("@type",SqlDbType.Int,4,searchType)
                                   };
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "CartQuickSearch", parm, out ds);
             return ds; 
         }

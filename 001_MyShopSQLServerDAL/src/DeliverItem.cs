@@ -287,7 +287,7 @@ namespace MyShop.SQLServerDAL
 		public DataSet QuickSearch(int searchType)
 		{
 			SqlParameter[] param={Database.MakeInParam("@type",SqlDbType.Int,4,searchType)};
-			DataSet ds=new DataSet();			
+			DataSet ds;			
 			//执行存储过程
 			Database.RunProc(configInfo.TablePrefix + "DeliverItemQuickSearch" ,param ,out ds );
 			return ds;		
@@ -302,7 +302,7 @@ namespace MyShop.SQLServerDAL
 		public DataSet KeywordsSearch(string field,string keywords)
 		{
 			SqlParameter[] param={Database.MakeInParam("@field",SqlDbType.NVarChar,50,field.ToLower()),Database.MakeInParam("@keywords",SqlDbType.NVarChar,50,keywords.ToLower())};
-			DataSet ds=new DataSet();			
+			DataSet ds;			
 			//执行存储过程
 			Database.RunProc(configInfo.TablePrefix + "DeliverItemKeywordsSearch" ,param ,out ds );
 			return ds;

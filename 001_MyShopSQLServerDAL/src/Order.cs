@@ -70,7 +70,7 @@ namespace MyShop.SQLServerDAL
 
             try
             {
-                DataSet ds = new DataSet();
+                DataSet ds;
                 Database.RunProc(configInfo.TablePrefix + "createorder", sp, out ds);
                 return Convert.ToInt32(ds.Tables[0].Rows[0][0]);
             }

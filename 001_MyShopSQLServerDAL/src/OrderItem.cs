@@ -60,7 +60,7 @@ namespace MyShop.SQLServerDAL
 
 			try
 			{
-				DataSet ds=new DataSet();
+				DataSet ds;
 				Database.RunProc(configInfo.TablePrefix+"createorderItem",parameters,out ds);
                 return Convert.ToInt32(ds.Tables[0].Rows[0][0]);
 			}
@@ -292,7 +292,7 @@ namespace MyShop.SQLServerDAL
         {
             SqlParameter[] parameters = {
 					Database.MakeInParam("@type",SqlDbType.Int,4,searchType)};
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "OrderItemQuickSearch", parameters, out ds);
             return ds;
         }
@@ -307,7 +307,7 @@ namespace MyShop.SQLServerDAL
             SqlParameter[] parameters = {
 					Database.MakeInParam("@field",SqlDbType.NVarChar,50,field.ToLower()),
 				Database.MakeInParam("@keywords",SqlDbType.NVarChar,50,keywords.ToLower())};
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "OrderItemsKeywordsSearch", parameters, out ds);
             return ds;
         }
@@ -319,7 +319,7 @@ namespace MyShop.SQLServerDAL
         {
             SqlParameter[] parameters = {
 					Database.MakeInParam("@countType",SqlDbType.Int,4,countType)};
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "SaleCount", parameters, out ds);
             return ds;
         }
@@ -332,7 +332,7 @@ namespace MyShop.SQLServerDAL
             SqlParameter[] parameters = {
 					Database.MakeInParam("@type",SqlDbType.Int,4,searchType),
                     Database.MakeInParam("@countType",SqlDbType.Int,4,countType)};
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "SaleCount_QuickSearch", parameters, out ds);
             return ds;
         }
@@ -348,7 +348,7 @@ namespace MyShop.SQLServerDAL
 					Database.MakeInParam("@field",SqlDbType.NVarChar,50,field.ToLower()),
 				    Database.MakeInParam("@keywords",SqlDbType.NVarChar,50,keywords.ToLower()),
                     Database.MakeInParam("@countType",SqlDbType.Int,4,countType)};
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "SaleCount_KeywordsSearch", parameters, out ds);
             return ds;
         }

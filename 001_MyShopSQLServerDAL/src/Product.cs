@@ -476,7 +476,7 @@ namespace MyShop.SQLServerDAL
 								Database.MakeInParam("@type",SqlDbType.Int,4,searchType),
 								Database.MakeInParam("@deleted",SqlDbType.NVarChar,20,deleted.ToString().ToLower())
 								};
-			DataSet ds=new DataSet();
+			DataSet ds;
 			Database.RunProc(configInfo.TablePrefix + "ProductsQuickSearch", param,out ds);
 			return ds;
 		}
@@ -497,7 +497,7 @@ namespace MyShop.SQLServerDAL
 								Database.MakeInParam("@keywords",SqlDbType.NVarChar,50,keywords.ToLower()),
 								Database.MakeInParam("@deleted",SqlDbType.NVarChar,20,deleted.ToString().ToLower())
 								};
-			    DataSet ds=new DataSet();
+			    DataSet ds;
                 Database.RunProc(configInfo.TablePrefix + "ProductsKeywordsSearch", param, out ds);
 			    return ds;
 		}

@@ -269,7 +269,7 @@ namespace MyShop.SQLServerDAL
                                          Database.MakeInParam("@field", SqlDbType.NVarChar,50,field.ToLower()),
                                          Database.MakeInParam("@keywords", SqlDbType.NVarChar,50,keywords.ToLower())
                                       };
-            DataSet ds = new DataSet();
+            DataSet ds;
             Database.RunProc(configInfo.TablePrefix + "TrademarkKeywordsSearch", paramater,out ds);
             return ds;
         }
