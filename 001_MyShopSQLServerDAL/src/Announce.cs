@@ -288,9 +288,8 @@ namespace MyShop.SQLServerDAL
 
         public DataSet KeywordsSearch(string field, string keywords)
         {
-            string filter = "";
             string column = "[" + (field ?? "").Trim().TrimStart('[').TrimEnd(']').Replace("]", "]]") + "]";
-            filter=" "+column+" like '%"+(keywords ?? "").Replace("'", "''")+"%'  order by Id Desc";
+            string filter=" "+column+" like '%"+(keywords ?? "").Replace("'", "''")+"%'  order by Id Desc";
             return GetDataSet(filter);
         }
 

@@ -28,9 +28,7 @@ namespace MyShop.SQLServerDAL
             {
                 int result;
 
-                string sql = "";
-
-                sql = "insert into " + tableName + "(ChannelID,ClassName,ParentID,ParentPath,Child,OrderID,ClassDir,ShowOnTop,Disabled,NextID,Depth)  values(@ChannelID,@ClassName,@ParentID,@ParentPath,@Child,@OrderID,@ClassDir,@ShowOnTop,@Disabled,@NextID,@Depth);SELECT SCOPE_IDENTITY() ";
+                string sql = "insert into " + tableName + "(ChannelID,ClassName,ParentID,ParentPath,Child,OrderID,ClassDir,ShowOnTop,Disabled,NextID,Depth)  values(@ChannelID,@ClassName,@ParentID,@ParentPath,@Child,@OrderID,@ClassDir,@ShowOnTop,@Disabled,@NextID,@Depth);SELECT SCOPE_IDENTITY() ";
  
                 SqlParameter[] parm = new SqlParameter[] 
                     {

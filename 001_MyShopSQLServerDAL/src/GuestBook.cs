@@ -268,8 +268,7 @@ namespace MyShop.SQLServerDAL
 
 	   public DataSet KeywordsSearch(string field,string keywords)
         {
-            string filter = "";
-            filter = " " + QuoteColumnName(field) + " like '%" + (keywords ?? "").Replace("'", "''") + "%'  order by GuestId Desc";
+            string filter = " " + QuoteColumnName(field) + " like '%" + (keywords ?? "").Replace("'", "''") + "%'  order by GuestId Desc";
             return GetDataSet(filter);
         }
 

@@ -369,9 +369,7 @@ namespace MyShop.SQLServerDAL
         ///<returns>订单集</returns>
         public DataSet KeywordsSearch(string field, string keywords)
         {
-            string filter = "";
-
-            filter = " [" + field.Replace("]", "]]") + "]  like '%" + (keywords ?? "").Replace("'", "''") + "%'  order by InputTime Desc ";
+            string filter = " [" + field.Replace("]", "]]") + "]  like '%" + (keywords ?? "").Replace("'", "''") + "%'  order by InputTime Desc ";
 
             if (field.ToLower() == "inputtime")
             {

@@ -54,8 +54,7 @@ namespace MyShop.SQLServerDAL
 
 			try
 			{
-				int result = Convert.ToInt32(Database.ExecuteDataSet(strSql.ToString(), parameters).Tables[0].Rows[0][0]);
-				return result;
+				return Convert.ToInt32(Database.ExecuteDataSet(strSql.ToString(), parameters).Tables[0].Rows[0][0]);
 			}
 			catch
 			{

@@ -528,8 +528,7 @@ namespace MyShop.SQLServerDAL
 		public DataSet SalePlace(int count)
 		{
 
-			string sql="";
-			sql=" select Top "+count.ToString()+" * from "+tableName+" where  enableSale=1  and Deleted=0   order by BuyTimes desc  ";
+			string sql=" select Top "+count.ToString()+" * from "+tableName+" where  enableSale=1  and Deleted=0   order by BuyTimes desc  ";
 
 			
 			

@@ -31,9 +31,7 @@ namespace MyShop.SQLServerDAL
             {
                 int result;
 
-                string sql = "";
-
-                sql = "insert into " + tableName + "(groupName,groupIntro,groupType,arrClassBrowse,arrClassView,arrClassInput,groupSetting) " + 
+                string sql = "insert into " + tableName + "(groupName,groupIntro,groupType,arrClassBrowse,arrClassView,arrClassInput,groupSetting) " + 
                     "values(@groupName,@groupIntro,@groupType,@arrClassBrowse,@arrClassView,@arrClassInput,@groupSetting) ; SELECT @@IDENTITY  ";
                 SqlParameter[] parm = new SqlParameter[] 
                     {
