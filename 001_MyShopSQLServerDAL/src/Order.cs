@@ -390,7 +390,6 @@ namespace MyShop.SQLServerDAL
         ///<param name="orderId">订单号</param>
         public int DeleteOrderByOrderId(int orderId)
         {
-            Database db = new Database();
             OrderItem orderItemDAL = new OrderItem();
 
             orderItemDAL.Delete(" [orderId]  = " + orderId);
@@ -417,7 +416,6 @@ namespace MyShop.SQLServerDAL
         ///<returns>订单</returns>
         public DataSet GetDataSetOrderByDate()
         {
-            Database db = new Database();
             return GetDataSet(" [OrderId] > 0 Order By [InputTime] Desc ");
         }
 
