@@ -234,7 +234,7 @@ namespace MyShop.SQLServerDAL
 
             try
             {
-                ds = Database.ExecuteDataSet(sql.ToString());
+                ds = Database.ExecuteDataSet(sql);
             }
             catch (Exception ex)
             {

@@ -205,7 +205,7 @@ namespace MyShop.SQLServerDAL
 				deliverItem.Remark = dr["Remark"].ToString();
 			
 			if(dr["Received"].ToString()!="")
-				deliverItem.Received = (int)Convert.ToInt16(dr["Received"]);		
+				deliverItem.Received = Convert.ToInt16(dr["Received"]);		
 			
 			return deliverItem;
 		}
