@@ -99,7 +99,7 @@ namespace MyShop.SQLServerDAL
 		/// </summary>
 		public bool Exist(string filter)
 		{
-            bool bo = false;
+            bool result = false;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from " + tableName);
             if (!string.IsNullOrEmpty(filter))
@@ -111,14 +111,14 @@ namespace MyShop.SQLServerDAL
                 DataSet ds = Database.ExecuteDataSet(strSql.ToString());
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    bo = true;
+                    result = true;
                 }
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return bo;
+            return result;
 		}
        
 		/// <summary>

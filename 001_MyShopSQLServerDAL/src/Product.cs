@@ -173,7 +173,7 @@ namespace MyShop.SQLServerDAL
         public bool Exist(string filter)
         {
 			
-			bool row=false;
+			bool result=false;
 			string sql="select * from "+tableName;
 
 			if(!string.IsNullOrEmpty(filter))
@@ -186,11 +186,11 @@ namespace MyShop.SQLServerDAL
 				DataSet ds= Database.ExecuteDataSet(sql);
 				if(ds.Tables[0].Rows.Count>0)
 				{
-					row=true;
+					result=true;
 				}
 				else
 				{
-					row=false;
+					result=false;
 				}
 				
 			}
@@ -198,7 +198,7 @@ namespace MyShop.SQLServerDAL
 			{
 				throw ex;
 			}
-			return	row;
+			return	result;
         }
         /// <summary>
         /// 取所有记录
