@@ -229,23 +229,23 @@ namespace MyShop.SQLServerDAL
         //根据时间删除购物车
         public int Admin_Shop_Cart_Delete(int type)
         {
-            string result;
+            string filter;
             switch (type)
             {
                 case 0:
-                    result = " DateDiff(d,updateTime,getdate()) > 0 ";
+                    filter = " DateDiff(d,updateTime,getdate()) > 0 ";
                     break;
                 case 1:
-                    result = " DateDiff(wk,updateTime,getdate()) > 0  ";
+                    filter = " DateDiff(wk,updateTime,getdate()) > 0  ";
                     break;
                 case 2:
-                    result = "  DateDiff(m,updateTime,getdate()) > 0 ";
+                    filter = "  DateDiff(m,updateTime,getdate()) > 0 ";
                     break;
                 default:
-                    result = "  DateDiff(m,updateTime,getdate()) > 3 ";
+                    filter = "  DateDiff(m,updateTime,getdate()) > 3 ";
                     break;
             }
-            return Delete(result);
+            return Delete(filter);
         }
     }
 

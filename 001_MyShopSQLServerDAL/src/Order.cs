@@ -306,7 +306,7 @@ namespace MyShop.SQLServerDAL
         public DataSet QuickSearch(int searchType)
         {
             string filter = "";
-            int type1 = 0;
+            int listAll = 0;
 
             switch (searchType)
             {
@@ -350,11 +350,11 @@ namespace MyShop.SQLServerDAL
                     filter = " DeliverStatus = 3 order by InputTime Desc  ";
                     break;
                 default:
-                    type1 = 1;
+                    listAll = 1;
                     break;
             }
 
-            if (type1 == 1)
+            if (listAll == 1)
                 return GetDataSet();
             return GetDataSet(filter);
         }
@@ -373,13 +373,13 @@ namespace MyShop.SQLServerDAL
 
             if (field.ToLower() == "inputtime")
             {
-                DateTime dtNow;
-                if (!DateTime.TryParse(keywords, out dtNow))
+                DateTime date;
+                if (!DateTime.TryParse(keywords, out date))
                 {
                     return null;
                 }
 
-                filter = "  datediff(d,inputTime,'" + dtNow.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "') = 0 order by InputTime Desc ";
+                filter = "  datediff(d,inputTime,'" + date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "') = 0 order by InputTime Desc ";
             }
 
             return GetDataSet(filter);

@@ -265,12 +265,12 @@ namespace MyShop.SQLServerDAL
         /// </summary>
         public DataSet KeywordsSearch(string field, string keywords)
         {
-            SqlParameter[] paramater = {
+            SqlParameter[] parameters = {
                                          Database.MakeInParam("@field", SqlDbType.NVarChar,50,field.ToLower()),
                                          Database.MakeInParam("@keywords", SqlDbType.NVarChar,50,keywords.ToLower())
                                       };
             DataSet ds;
-            Database.RunProc(configInfo.TablePrefix + "TrademarkKeywordsSearch", paramater,out ds);
+            Database.RunProc(configInfo.TablePrefix + "TrademarkKeywordsSearch", parameters,out ds);
             return ds;
         }
 
