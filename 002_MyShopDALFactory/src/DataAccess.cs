@@ -40,182 +40,182 @@ namespace MyShop.DALFactory
 			// The full type name is the assembly name plus the class name. For example,
 			// "MyShop.SQLServerDAL" + ".User" gives "MyShop.SQLServerDAL.User", so each data
 			// assembly must keep its classes in a namespace equal to its assembly name.
-			string ClassNamespace = path + ".User";
+			string typeName = path + ".User";
 			// CreateInstance returns null rather than throwing when no type of that full name
 			// exists, so a misnamed class reaches the caller as null. Assembly.Load throws if the
 			// assembly itself cannot be found.
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			// The cast throws InvalidCastException if the loaded class does not implement the
 			// interface.
 			return (MyShop.IDAL.IUser)objType;
 		}
 		public static MyShop.IDAL.IProduct       CreateProduct()
 		{		
-			string ClassNamespace = path + ".Product";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Product";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IProduct)objType;
 		}
 		public static MyShop.IDAL.ICart       CreateCart()
 		{		
-			string ClassNamespace = path + ".Cart";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Cart";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.ICart)objType;
 		}
 		public static MyShop.IDAL.IDeliverType       CreateDeliverType()
 		{		
-			string ClassNamespace = path + ".DeliverType";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".DeliverType";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IDeliverType)objType;
 		}
 		public static MyShop.IDAL.IProducer       CreateProducer()
 		{		
-			string ClassNamespace = path + ".Producer";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Producer";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IProducer)objType;
 		}
 		public static MyShop.IDAL.IOrder       CreateOrder()
 		{		
-			string ClassNamespace = path + ".Order";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Order";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IOrder)objType;
 		}
 		public static MyShop.IDAL.IOrderItem       CreateOrderItem()
 		{		
-			string ClassNamespace = path + ".OrderItem";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".OrderItem";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IOrderItem)objType;
 		}
 		public static MyShop.IDAL.IPaymentType       CreatePaymentType()
 		{		
-			string ClassNamespace = path + ".PaymentType";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".PaymentType";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IPaymentType)objType;
 		}
 		public static MyShop.IDAL.IUserGroup       CreateUserGroup()
 		{		
-			string ClassNamespace = path + ".UserGroup";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".UserGroup";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IUserGroup)objType;
 		}
 		public static MyShop.IDAL.ICategory       CreateCategory()
 		{		
-			string ClassNamespace = path + ".Category";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Category";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.ICategory)objType;
 		}
 		public static MyShop.IDAL.IProductKinds       CreateProductKinds()
 		{		
-			string ClassNamespace = path + ".ProductKinds";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".ProductKinds";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IProductKinds)objType;
 		}
 		public static MyShop.IDAL.IAnnounce       CreateAnnounce()
 		{		
-			string ClassNamespace = path + ".Announce";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Announce";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IAnnounce)objType;
 		}
 		public static MyShop.IDAL.IConfig       CreateConfig()
 		{		
-			string ClassNamespace = path + ".Config";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Config";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IConfig)objType;
 		}
 		public static MyShop.IDAL.ICity       CreateCity()
 		{		
-			string ClassNamespace = path + ".City";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".City";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.ICity)objType;
 		}
 		public static MyShop.IDAL.IPayment       CreatePayment()
 		{		
-			string ClassNamespace = path + ".Payment";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Payment";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IPayment)objType;
 		}
 		public static MyShop.IDAL.IBank       CreateBank()
 		{		
-			string ClassNamespace = path + ".Bank";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Bank";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IBank)objType;
 		}
 		public static MyShop.IDAL.IBankrollItem       CreateBankrollItem()
 		{		
-			string ClassNamespace = path + ".BankrollItem";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".BankrollItem";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IBankrollItem)objType;
 		}
 		public static MyShop.IDAL.IDeliverItem       CreateDeliverItem()
 		{		
-			string ClassNamespace = path + ".DeliverItem";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".DeliverItem";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IDeliverItem)objType;
 		}
 		public static MyShop.IDAL.IInvoiceItem       CreateInvoiceItem()
 		{		
-			string ClassNamespace = path + ".InvoiceItem";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".InvoiceItem";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IInvoiceItem)objType;
 		}
 		public static MyShop.IDAL.IChannel       CreateChannel()
 		{		
-			string ClassNamespace = path + ".Channel";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Channel";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IChannel)objType;
 		}
         public static MyShop.IDAL.ITrademark CreateTrademark()
         {
-            string ClassNamespace = path + ".Trademark";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+            string typeName = path + ".Trademark";
+            object objType = Assembly.Load(path).CreateInstance(typeName);
             return (MyShop.IDAL.ITrademark)objType;
         }
 		public static MyShop.IDAL.IAdmin       CreateAdmin()
 		{		
-			string ClassNamespace = path + ".Admin";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Admin";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IAdmin)objType;
 		}
 		public static MyShop.IDAL.ILog       CreateLog()
 		{		
-			string ClassNamespace = path + ".Log";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Log";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.ILog)objType;
 		}
 
 		public static MyShop.IDAL.IClass       CreateClass()
 		{		
-			string ClassNamespace = path + ".Class";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Class";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IClass)objType;
 		}
 		public static MyShop.IDAL.IArticle       CreateArticle()
 		{		
-			string ClassNamespace = path + ".Article";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Article";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IArticle)objType;
 		}
 		public static MyShop.IDAL.IVote       CreateVote()
 		{		
-			string ClassNamespace = path + ".Vote";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Vote";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IVote)objType;
 		}
 		public static MyShop.IDAL.IHelp       CreateHelp()
 		{		
-			string ClassNamespace = path + ".Help";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".Help";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IHelp)objType;
 		}
 		public static MyShop.IDAL.IGuestBook       CreateGuestBook()
 		{		
-			string ClassNamespace = path + ".GuestBook";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".GuestBook";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IGuestBook)objType;
 		}
 		public static MyShop.IDAL.IPayPlatform       CreatePayPlatform()
 		{		
-			string ClassNamespace = path + ".PayPlatform";
-			object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
+			string typeName = path + ".PayPlatform";
+			object objType = Assembly.Load(path).CreateInstance(typeName);
 			return (MyShop.IDAL.IPayPlatform)objType;
 		}
 
