@@ -44,179 +44,179 @@ namespace MyShop.DALFactory
 			// CreateInstance returns null rather than throwing when no type of that full name
 			// exists, so a misnamed class reaches the caller as null. Assembly.Load throws if the
 			// assembly itself cannot be found.
-			object objType = Assembly.Load(path).CreateInstance(typeName);
+			object instance = Assembly.Load(path).CreateInstance(typeName);
 			// The cast throws InvalidCastException if the loaded class does not implement the
 			// interface.
-			return (MyShop.IDAL.IUser)objType;
+			return (MyShop.IDAL.IUser)instance;
 		}
 		public static MyShop.IDAL.IProduct       CreateProduct()
 		{		
 			string typeName = path + ".Product";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IProduct)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IProduct)instance;
 		}
 		public static MyShop.IDAL.ICart       CreateCart()
 		{		
 			string typeName = path + ".Cart";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.ICart)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.ICart)instance;
 		}
 		public static MyShop.IDAL.IDeliverType       CreateDeliverType()
 		{		
 			string typeName = path + ".DeliverType";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IDeliverType)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IDeliverType)instance;
 		}
 		public static MyShop.IDAL.IProducer       CreateProducer()
 		{		
 			string typeName = path + ".Producer";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IProducer)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IProducer)instance;
 		}
 		public static MyShop.IDAL.IOrder       CreateOrder()
 		{		
 			string typeName = path + ".Order";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IOrder)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IOrder)instance;
 		}
 		public static MyShop.IDAL.IOrderItem       CreateOrderItem()
 		{		
 			string typeName = path + ".OrderItem";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IOrderItem)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IOrderItem)instance;
 		}
 		public static MyShop.IDAL.IPaymentType       CreatePaymentType()
 		{		
 			string typeName = path + ".PaymentType";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IPaymentType)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IPaymentType)instance;
 		}
 		public static MyShop.IDAL.IUserGroup       CreateUserGroup()
 		{		
 			string typeName = path + ".UserGroup";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IUserGroup)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IUserGroup)instance;
 		}
 		public static MyShop.IDAL.ICategory       CreateCategory()
 		{		
 			string typeName = path + ".Category";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.ICategory)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.ICategory)instance;
 		}
 		public static MyShop.IDAL.IProductKinds       CreateProductKinds()
 		{		
 			string typeName = path + ".ProductKinds";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IProductKinds)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IProductKinds)instance;
 		}
 		public static MyShop.IDAL.IAnnounce       CreateAnnounce()
 		{		
 			string typeName = path + ".Announce";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IAnnounce)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IAnnounce)instance;
 		}
 		public static MyShop.IDAL.IConfig       CreateConfig()
 		{		
 			string typeName = path + ".Config";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IConfig)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IConfig)instance;
 		}
 		public static MyShop.IDAL.ICity       CreateCity()
 		{		
 			string typeName = path + ".City";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.ICity)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.ICity)instance;
 		}
 		public static MyShop.IDAL.IPayment       CreatePayment()
 		{		
 			string typeName = path + ".Payment";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IPayment)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IPayment)instance;
 		}
 		public static MyShop.IDAL.IBank       CreateBank()
 		{		
 			string typeName = path + ".Bank";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IBank)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IBank)instance;
 		}
 		public static MyShop.IDAL.IBankrollItem       CreateBankrollItem()
 		{		
 			string typeName = path + ".BankrollItem";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IBankrollItem)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IBankrollItem)instance;
 		}
 		public static MyShop.IDAL.IDeliverItem       CreateDeliverItem()
 		{		
 			string typeName = path + ".DeliverItem";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IDeliverItem)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IDeliverItem)instance;
 		}
 		public static MyShop.IDAL.IInvoiceItem       CreateInvoiceItem()
 		{		
 			string typeName = path + ".InvoiceItem";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IInvoiceItem)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IInvoiceItem)instance;
 		}
 		public static MyShop.IDAL.IChannel       CreateChannel()
 		{		
 			string typeName = path + ".Channel";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IChannel)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IChannel)instance;
 		}
         public static MyShop.IDAL.ITrademark CreateTrademark()
         {
             string typeName = path + ".Trademark";
-            object objType = Assembly.Load(path).CreateInstance(typeName);
-            return (MyShop.IDAL.ITrademark)objType;
+            object instance = Assembly.Load(path).CreateInstance(typeName);
+            return (MyShop.IDAL.ITrademark)instance;
         }
 		public static MyShop.IDAL.IAdmin       CreateAdmin()
 		{		
 			string typeName = path + ".Admin";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IAdmin)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IAdmin)instance;
 		}
 		public static MyShop.IDAL.ILog       CreateLog()
 		{		
 			string typeName = path + ".Log";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.ILog)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.ILog)instance;
 		}
 
 		public static MyShop.IDAL.IClass       CreateClass()
 		{		
 			string typeName = path + ".Class";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IClass)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IClass)instance;
 		}
 		public static MyShop.IDAL.IArticle       CreateArticle()
 		{		
 			string typeName = path + ".Article";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IArticle)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IArticle)instance;
 		}
 		public static MyShop.IDAL.IVote       CreateVote()
 		{		
 			string typeName = path + ".Vote";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IVote)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IVote)instance;
 		}
 		public static MyShop.IDAL.IHelp       CreateHelp()
 		{		
 			string typeName = path + ".Help";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IHelp)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IHelp)instance;
 		}
 		public static MyShop.IDAL.IGuestBook       CreateGuestBook()
 		{		
 			string typeName = path + ".GuestBook";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IGuestBook)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IGuestBook)instance;
 		}
 		public static MyShop.IDAL.IPayPlatform       CreatePayPlatform()
 		{		
 			string typeName = path + ".PayPlatform";
-			object objType = Assembly.Load(path).CreateInstance(typeName);
-			return (MyShop.IDAL.IPayPlatform)objType;
+			object instance = Assembly.Load(path).CreateInstance(typeName);
+			return (MyShop.IDAL.IPayPlatform)instance;
 		}
 
 		
