@@ -113,7 +113,6 @@ namespace MyShop.BLL
         /// </summary>
         public int Add(MyShop.Model.AboutUsInfo model, out string msg)
         {
-            int arti = 0;
             msg = "";
             if (model == null) //如果实体为null返回0
             {
@@ -124,7 +123,7 @@ namespace MyShop.BLL
             {
                 return 0;
             }
-            arti = Add(model);
+            int arti = Add(model);
             if (arti == 0) msg = "<li>系统发生错误,请重新添加!</li>";
             if (arti == 1) msg = "<li>添加成功!</li>";
             return arti;

@@ -119,8 +119,7 @@ namespace MyShop.BLL
                 msg = msg + "<li>数据不能为空</li>";
                 return 0;
             }
-            int result = 0;
-            result = Add(model);
+            int result = Add(model);
             if (result <= 0)
                 msg = "<li>系统发生错误,请重新添加!</li>";
             if (result > 0)

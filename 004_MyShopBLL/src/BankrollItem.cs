@@ -71,8 +71,7 @@ namespace MyShop.BLL
                 msg += "<li>数据不能为空</li>";
                 return 0;
             }
-            int result = 0;
-            result = Add(model);
+            int result = Add(model);
             msg = (result < 1) ? "<li>系统发生错误,请重新添加!</li>" : "<li>添加成功!</li>";
             return result;
         }

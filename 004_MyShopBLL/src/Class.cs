@@ -162,8 +162,7 @@ namespace MyShop.BLL
             bool hasError = false;
             if (hasError == true) return 0;
             #endregion
-            int retValue = 0;
-            retValue = Add(model);
+            int retValue = Add(model);
             if (retValue <= 0) msg = "<li>系统发生错误,请重新添加!</li>";
             if (retValue > 0) msg = "<li>添加成功!</li>";
             return retValue;

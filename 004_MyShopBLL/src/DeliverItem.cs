@@ -81,8 +81,7 @@ namespace MyShop.BLL
 			{
 				return 0;
 			}
-			int flag = 0;
-			flag = Add( model );
+			int flag = Add( model );
 
 			if( flag <= 0)
 				msg ="<li>系统发生错误,请重新添加!</li>";

@@ -119,8 +119,7 @@ namespace MyShop.BLL
                 return 0;
             }
 
-            var num = 0;
-            num = Add(model);
+            int num = Add(model);
             if (num <= 0)
             {
                 msg = "<li>系统发生错误,请重新添加!</li>";

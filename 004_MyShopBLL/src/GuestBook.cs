@@ -113,8 +113,7 @@ namespace MyShop.BLL {
 			{
 				return 0;
 			}
-			int result=0;
-			result = Add(model);
+			int result = Add(model);
 			//错误
 			if (result <= 0){
 				msg = "<li>系统发生错误,请重新添加!</li>";

@@ -80,8 +80,7 @@ namespace MyShop.BLL
                 hasErr = true;
             }
             if (hasErr) return 0;
-            int result = 0;
-            result = Add(model);
+            int result = Add(model);
             if (result <= 0) msg = "<li>系统发生错误,请重新添加!</li>";
             if (result > 0) msg = "<li>添加成功!</li>";
             return result;

@@ -126,8 +126,7 @@ namespace MyShop.BLL
             if (err)
                 return 0;
  
-            int i = 0;
-            i = Add(model);          
+            int i = Add(model);
             if (i<=0)
                 msg = "<li>系统发生错误,请重新添加!</li>";
             if (i>0)

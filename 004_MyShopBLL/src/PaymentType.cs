@@ -114,8 +114,7 @@ namespace MyShop.BLL {
 			}　		
 			//检查错误
 			if(isError == true)	return 0;
-			int result=0;
-			result = Add(model);
+			int result = Add(model);
 			//错误
 			if (result <= 0){
 				msg = "<li>系统发生错误,请重新添加!</li>";

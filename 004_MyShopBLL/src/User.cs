@@ -244,8 +244,7 @@ namespace MyShop.BLL
             model.Answer = MyShop.Common.StringHelper.MD5(model.Answer);
 
 
-            int flag = 0;
-            flag = Add(model);
+            int flag = Add(model);
 
             if (flag <= 0)
                 msg = "<li>系统发生错误,请重新注册!</li>";
