@@ -123,10 +123,10 @@ namespace MyShop.BLL
             {
                 return 0;
             }
-            int arti = Add(model);
-            if (arti == 0) msg = "<li>系统发生错误,请重新添加!</li>";
-            if (arti == 1) msg = "<li>添加成功!</li>";
-            return arti;
+            int result = Add(model);
+            if (result == 0) msg = "<li>系统发生错误,请重新添加!</li>";
+            if (result == 1) msg = "<li>添加成功!</li>";
+            return result;
         }
 		/// <summary>
         /// 删除一条数据

@@ -102,16 +102,16 @@ namespace MyShop.BLL
                 return 0;
             }
 
-            int num = Add(model);
-            if (num <= 0)
+            int result = Add(model);
+            if (result <= 0)
             {
                 msg = "<li>系统发生错误,请重新添加!</li>";
             }
-            if (num > 0)
+            if (result > 0)
             {
                 msg = "<li>添加成功!</li>";
             }
-            return num;
+            return result;
         }
 
         //根据支付ID删除

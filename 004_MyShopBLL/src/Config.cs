@@ -95,16 +95,16 @@ namespace MyShop.BLL
                 return 0;
             }
 
-            int num = Add(model);
-            if (num == 0)
+            int result = Add(model);
+            if (result == 0)
             {
                 msg = "<li>系统发生错误,请重新添加!</li>";
             }
-            if (num == 1)
+            if (result == 1)
             {
                 msg = "<li>添加成功!</li>";
             }
-            return num;
+            return result;
         }
         //修改一条新数据信息
         public int Update(MyShop.Model.ConfigInfo model)

@@ -81,15 +81,15 @@ namespace MyShop.BLL
 			{
 				return 0;
 			}
-			int flag = Add( model );
+			int result = Add( model );
 
-			if( flag <= 0)
+			if( result <= 0)
 				msg ="<li>系统发生错误,请重新添加!</li>";
 
-			if( flag > 0)
+			if( result > 0)
 				msg ="<li>添加成功!</li>";
 
-			return flag;
+			return result;
 		}
 		#endregion
 		public int Delete(int deliverId)

@@ -137,12 +137,12 @@ namespace MyShop.BLL
             if (err)
                 return 0;
  
-            int i = Add(model);
-            if (i<=0)
+            int result = Add(model);
+            if (result<=0)
                 msg = "<li>系统发生错误,请重新添加!</li>";
-            if (i>0)
+            if (result>0)
                 msg = "<li>添加成功!</li>";
-            return i;
+            return result;
         }
 
         /// <summary>

@@ -244,17 +244,17 @@ namespace MyShop.BLL
             model.Answer = MyShop.Common.StringHelper.MD5(model.Answer);
 
 
-            int flag = Add(model);
+            int result = Add(model);
 
-            if (flag <= 0)
+            if (result <= 0)
                 msg = "<li>系统发生错误,请重新注册!</li>";
 
-            if (flag > 0)
+            if (result > 0)
             {
                 msg = "<li>注册成功!欢迎 " + model.UserName + " 的加入</li>";
 
             }
-            return flag;
+            return result;
         }
 
 
