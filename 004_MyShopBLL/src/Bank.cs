@@ -90,14 +90,14 @@ namespace MyShop.BLL
                 return 0;
             }
 
-            bool flag = false;
+            bool hasError = false;
             if (string.IsNullOrEmpty(model.BankName.Trim()))
             {
                 msg += "<li>名称不能为空</li>";
-                flag = true;
+                hasError = true;
             }
 
-            if (flag)
+            if (hasError)
             {
                 return 0;
             }

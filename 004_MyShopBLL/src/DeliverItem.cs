@@ -75,9 +75,9 @@ namespace MyShop.BLL
 				msg = msg + "<li>数据不能为空</li>";
 				return 0;
 			}
-			bool passed =false;
+			bool hasError =false;
 
-			if(passed)
+			if(hasError)
 			{
 				return 0;
 			}

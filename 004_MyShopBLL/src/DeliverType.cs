@@ -107,14 +107,14 @@ namespace MyShop.BLL
                 return 0;
             }
 
-            bool flag = false;
+            bool hasError = false;
             if (string.IsNullOrEmpty(model.TypeName.Trim()))
             {
                 msg += "请输入送货方式名称";
-                flag = true;
+                hasError = true;
             }
 
-            if (flag)
+            if (hasError)
             {
                 return 0;
             }

@@ -148,84 +148,84 @@ namespace MyShop.BLL
             }
 
             //记录是否通过检测
-            bool passed = false;
+            bool hasError = false;
 
             //用户名是否重复
             if (Exist(" username='" + EscapeSql(model.UserName) + "'"))
             {
                 msg += "<li> 用户名已经被注册</li>";
-                passed = true;
+                hasError = true;
             }
             if (MyShop.Common.StringHelper.GetStringLength(model.UserName) < 4)
             {
                 msg += "<li> 用户名长度不得小于4(汉字不小于2个)</li>";
-                passed = true;
+                hasError = true;
             }
             if (String.IsNullOrEmpty(model.UserName))
             {
                 msg += "<li>用户名不能为空</li>";
-                passed = true;
+                hasError = true;
             }
             if (model.UserName.IndexOf(" ") > -1)
             {
                 msg += "<li>用户名中不允许包含空格</li>";
-                passed = true;
+                hasError = true;
             }
 
             if (model.UserName.IndexOf("　") > -1)
             {
                 msg += "<li>用户名中不允许包含空格</li>";
-                passed = true;
+                hasError = true;
             }
             if (MyShop.Common.DataSecurity.ChkBadChar(model.UserName))
             {
                 msg += "<li>用户名中含有非法字符</li>";
-                passed = true;
+                hasError = true;
             }
 
             if (model.UserPassword == "")
             {
                 msg += "<li>密码不能为空</li>";
-                passed = true;
+                hasError = true;
             }
             if (model.UserPassword.IndexOf(" ") > -1)
             {
                 msg += "<li>用户名中不允许包含空格</li>";
-                passed = true;
+                hasError = true;
             }
             if (string.IsNullOrEmpty(model.UserPassword))
             {
                 msg += "<li>用户密码不能为空</li>";
-                passed = true;
+                hasError = true;
             }
             if (MyShop.Common.StringHelper.GetStringLength(model.UserPassword) < 6)
             {
                 msg += "<li>用户密码长度不得小于6</li>";
-                passed = true;
+                hasError = true;
             }
             if (model.Answer == "")
             {
                 msg += "<li>问题答案不能为空</li>";
-                passed = true;
+                hasError = true;
             }
 
             if (Exist(" email='" + EscapeSql(model.Email) + "'") && 0 == configInfo.EnableMultiRegPerEmail)
             {
                 msg += "<li> 邮箱已经被其它用户注册使用</li>";
-                passed = true;
+                hasError = true;
             }
 
             if (!MyShop.Common.DataValidate.IsEmail(model.Email))
             {
                 msg += "<li> 用户电子邮箱格式不对</li>";
-                passed = true;
+                hasError = true;
             }
             if (model.Email == string.Empty)
             {
                 msg += "<li>用户电子邮件不能为空</li>";
-                passed = true;
+                hasError = true;
             }
-            if (passed)
+            if (hasError)
             {
                 return 0;
             }
@@ -384,23 +384,23 @@ namespace MyShop.BLL
             if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(OldPwd) || string.IsNullOrEmpty(NewPwd))
                 return false;
 
-            bool passed = false;
+            bool hasError = false;
 
             string filter = " username ='" + EscapeSql(username) + "' and userpassword='" + MyShop.Common.StringHelper.MD5(OldPwd) + "' ";
 
             if (!Exist(filter))
             {
                 msg += "<li>旧密码输入不正确</li>";
-                passed = true;
+                hasError = true;
             }
 
             if (MyShop.Common.StringHelper.GetStringLength(NewPwd.Trim()) < 6)
             {
                 msg += "<li>密码长度须不小于６</li>";
-                passed = true;
+                hasError = true;
             }
 
-            if (passed)
+            if (hasError)
                 return false;
 
             //查找出实体 更改后直接更新数据
@@ -427,33 +427,33 @@ namespace MyShop.BLL
         public bool Update(out string msg, MyShop.Model.UserInfo model)
         {
             msg = "";
-            bool passed = false;
+            bool hasError = false;
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
 
 
             if (!reg.Match(model.Email).Success)
             {
                 msg += "<li>Email格式不正确！</li>";
-                passed = true;
+                hasError = true;
             }
             User userBll = new User();
             //设置了不允许一个邮箱可以重复注册，而数据库中有存在
             if (configInfo.EnableMultiRegPerEmail == 0 && userBll.Exist(" email='" + EscapeSql(model.Email) + "' and userId <> " + model.UserId))
             {
                 msg += "<li>您的Email在本站已被人注册，请换一个！</li>";
-                passed = true;
+                hasError = true;
             }
             if (string.IsNullOrEmpty(model.Question))
             {
                 msg += "<li>密码保护问题不能为空！</li>";
-                passed = true;
+                hasError = true;
             }
             if (string.IsNullOrEmpty(model.Answer))
             {
                 msg += "<li>密码保护问题答案不能为空！</li>";
-                passed = true;
+                hasError = true;
             }
-            if (passed)
+            if (hasError)
             {
                 return false;
             }
