@@ -133,8 +133,7 @@ namespace MyShop.BLL
         /// </summary>
         public int Delete(int titleId)
         {
-            MyShop.Model.AboutUsInfo mode = new MyShop.Model.AboutUsInfo();
-            mode = GetModel(titleId);
+            MyShop.Model.AboutUsInfo mode = GetModel(titleId);
             if (mode == null)
             {
                 return 0;

@@ -161,8 +161,7 @@ namespace MyShop.BLL
         public int Delete(int adminId)
         {
             if (string.IsNullOrEmpty(adminId.ToString()) || adminId == 1) return 0;
-            AdminInfo model = new AdminInfo();
-            model = GetModel(adminId);
+            AdminInfo model = GetModel(adminId);
             if (model == null) return 0;
             if (model.AdminName == "admin") return 0; //admin用户必须存在,它为超级管理员
             string filter = " Id =" + adminId;

@@ -130,8 +130,7 @@ namespace MyShop.BLL
         #endregion
         public int Delete(int articleId)
         {
-            ArticleInfo modelToDelete = new ArticleInfo();
-            modelToDelete = GetModel(articleId);
+            ArticleInfo modelToDelete = GetModel(articleId);
             if (modelToDelete == null)
                 return 0;
             string filter = " articleId =" + articleId;
@@ -344,8 +343,7 @@ namespace MyShop.BLL
         /// <param name="num">默认参数num为1,表示增长1,使用减号(-)为递减1</param>
         public void AddHit(int num)
         {
-            ArticleInfo model_AddHit = new ArticleInfo();
-            model_AddHit = this.Model;
+            ArticleInfo model_AddHit = this.Model;
             if (model_AddHit == null) return;
             model_AddHit.Hits = model_AddHit.Hits + num;
             this.Model = model_AddHit;
@@ -356,8 +354,7 @@ namespace MyShop.BLL
         /// <param name="num">默认参数num为1,表示增长1,使用减号(-)为递减1</param>
         public void AddCommentCount(int num)
         {
-            ArticleInfo model_AddCommentCount = new ArticleInfo();
-            model_AddCommentCount = this.Model;
+            ArticleInfo model_AddCommentCount = this.Model;
             if (model_AddCommentCount == null) return;
             model_AddCommentCount.CommentCount = model_AddCommentCount.CommentCount + num;
             this.Model = model_AddCommentCount;
@@ -439,8 +436,7 @@ namespace MyShop.BLL
         /// <param name="articleId">文章ID。</param>
         public bool IsHot(int articleId)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return false;
             if (model.IsHot == 1)
@@ -455,8 +451,7 @@ namespace MyShop.BLL
         /// <param name="action">是否确实操作。true表示设置头条文章。false表示取消头条文章。</param>
         public int IsHot(int articleId, bool action)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return 0;
             if (action)
@@ -479,8 +474,7 @@ namespace MyShop.BLL
         /// <param name="articleId">文章ID。</param>
         public bool OnTop(int articleId)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return false;
             if (model.OnTop == 1)
@@ -495,8 +489,7 @@ namespace MyShop.BLL
         /// <param name="action">是否确实操作。true表示设置置顶文章。false表示取消置顶文章。</param>
         public int OnTop(int articleId, bool action)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return 0;
             if (action)
@@ -518,8 +511,7 @@ namespace MyShop.BLL
         /// <param name="articleId">文章ID。</param>
         public bool IsElite(int articleId)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return false;
             if (model.IsElite == 1)
@@ -534,8 +526,7 @@ namespace MyShop.BLL
         /// <param name="action">是否确实操作。true表示设置精华文章。false表示取消精华文章。</param>
         public int IsElite(int articleId, bool action)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return 0;
             if (action)
@@ -559,8 +550,7 @@ namespace MyShop.BLL
         /// <param name="articleId">文章ID。</param>
         public bool Pass(int articleId)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return false;
             if (model.Status == 1)
@@ -575,8 +565,7 @@ namespace MyShop.BLL
         /// <param name="action">是否确实操作。true表示设置通过审核。false表示未通过审核。</param>
         public int Pass(int articleId, bool action)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return 0;
             if (action)
@@ -598,8 +587,7 @@ namespace MyShop.BLL
         /// <param name="articleId">文章ID。</param>
         public bool HasDefaultPic(int articleId)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model == null)
                 return false;
             if (model.DefaultPicUrl.Length > 2)
@@ -629,8 +617,7 @@ namespace MyShop.BLL
         /// <param name="articleId">文章ID。</param>
         public int MoveToRecycle(int articleId)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model != null)
             {
                 model.Deleted = 1;
@@ -645,8 +632,7 @@ namespace MyShop.BLL
         /// <param name="articleId">文章ID。</param>
         public int RestoreFromRecycle(int articleId)
         {
-            ArticleInfo model = new ArticleInfo();
-            model = GetModel(articleId);
+            ArticleInfo model = GetModel(articleId);
             if (model != null)
             {
                 model.Deleted = 0;
@@ -696,8 +682,7 @@ namespace MyShop.BLL
         {
             DataSet ds = new DataSet();
             Class cls = new Class();
-            ClassInfo clsInfo = new ClassInfo();
-            clsInfo = cls.GetModel(classId);
+            ClassInfo clsInfo = cls.GetModel(classId);
             if (clsInfo == null)
                 return "";
             string className = clsInfo.ClassName;

@@ -123,8 +123,7 @@ namespace MyShop.BLL
 				return 0;
 			}
 			Product product = new Product();
-			MyShop.Model.ProductInfo productModel = new MyShop.Model.ProductInfo();
-			productModel = product.GetModel(model.ProductId);
+			MyShop.Model.ProductInfo productModel = product.GetModel(model.ProductId);
 			if( productModel == null )return 0;
 			model.Subtotal = model.Quantity*productModel.Price;
 			return Add(model);
@@ -157,8 +156,7 @@ namespace MyShop.BLL
 
 
 			Product product = new Product();
-			MyShop.Model.ProductInfo productModel = new MyShop.Model.ProductInfo();
-			productModel = product.GetModel(model.ProductId);
+			MyShop.Model.ProductInfo productModel = product.GetModel(model.ProductId);
 			if( productModel == null )return 0;
 			if( isMember )
 			{
@@ -226,15 +224,13 @@ namespace MyShop.BLL
 		public int Update(int cartItemId,int quantity,bool isMember)
 		{
 			if( quantity <= 0 )return 0;//如果数量为0那么不允许修改
-			MyShop.Model.CartInfo model = new MyShop.Model.CartInfo();
 			Cart cart = new Cart();
-			model = cart.GetModel( cartItemId );
+			MyShop.Model.CartInfo model = cart.GetModel( cartItemId );
 			if( model == null )return 0;
 			model.Quantity = quantity;
 
 			Product product = new Product();
-			MyShop.Model.ProductInfo productModel = new MyShop.Model.ProductInfo();
-			productModel = product.GetModel(model.ProductId );
+			MyShop.Model.ProductInfo productModel = product.GetModel(model.ProductId );
 			if( productModel == null )return 0;
 			if( isMember )
 			{

@@ -236,8 +236,7 @@ namespace MyShop.BLL {
 		/// </summary>
         public int Disable(int categoryId, bool action)
         {
-            CategoryInfo model = new CategoryInfo();
-            model = GetModel(categoryId);
+            CategoryInfo model = GetModel(categoryId);
             if (model == null) return 0;
             if (action)
             {

@@ -276,8 +276,7 @@ namespace MyShop.BLL {
 		/// </summary>
         public int Enable(int channelId, bool action)
         {
-            ChannelInfo model = new ChannelInfo();
-            model = GetModel(channelId);
+            ChannelInfo model = GetModel(channelId);
             if (model == null) return 0;
             if (action)
             {

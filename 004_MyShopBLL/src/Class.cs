@@ -177,8 +177,7 @@ namespace MyShop.BLL
         protected int Delete(int classId)
         {
 
-            ClassInfo model = new ClassInfo();
-            model = GetModel(classId);
+            ClassInfo model = GetModel(classId);
             if (model == null) return 0;
             string filter = " ClassId =" + classId;
             return Delete(filter);
@@ -344,8 +343,7 @@ namespace MyShop.BLL
 
         public int Enable(int classId, bool action)
         {
-            ClassInfo model = new ClassInfo();
-            model = GetModel(classId);
+            ClassInfo model = GetModel(classId);
             if (model == null) return 0;
             model.Disabled = action == true ? 0 : 1;
             return Update(model);
@@ -378,8 +376,7 @@ namespace MyShop.BLL
 
         public int Order(int classId, int orderId)
         {
-            ClassInfo model = new ClassInfo();
-            model = GetModel(classId);
+            ClassInfo model = GetModel(classId);
             if (model != null)
             {
                 model.OrderID = orderId;
@@ -400,8 +397,7 @@ namespace MyShop.BLL
 
         public int AddChildNumber(int classId, int num)
         {
-            ClassInfo model = new ClassInfo();
-            model = GetModel(classId);
+            ClassInfo model = GetModel(classId);
             if (model == null) return 0;
             model.Child = model.Child + num;
             return Update(model);
@@ -419,12 +415,10 @@ namespace MyShop.BLL
 
         public int AddChildren(int classId, int num)
         {
-            ClassInfo model = new ClassInfo();
-            model = GetModel(classId);
+            ClassInfo model = GetModel(classId);
             if (model == null) return 0;
-            ClassInfo model2 = new ClassInfo();
             //不管找多少级就是为了触发下面的语句,改变parentchild栏目的下级数
-            model2 = GetModel(model.ParentID);
+            ClassInfo model2 = GetModel(model.ParentID);
             if (model2 == null) return 0;
             model2.Child = model2.Child + num;
             return Update(model2);
@@ -462,8 +456,7 @@ namespace MyShop.BLL
 
         public int Delete(int channelId, int classId)
         {
-            ClassInfo classinfo = new ClassInfo();
-            classinfo = GetModel(classId);
+            ClassInfo classinfo = GetModel(classId);
             if (classinfo == null) return 0;
             string filter = " ClassId =" + classId;
             int i = classId;
@@ -492,8 +485,7 @@ namespace MyShop.BLL
         {
             //读到频道模型类型
             Channel chan = new Channel();
-            ChannelInfo chaninfo = new ChannelInfo();
-            chaninfo = chan.GetModel(channelId);
+            ChannelInfo chaninfo = chan.GetModel(channelId);
             int retValue = 0;
             switch (chaninfo == null ? 0 : chaninfo.ModuleType)
             {

@@ -182,8 +182,7 @@ namespace MyShop.BLL {
 		/// </summary>
 		public bool Pass(int guestId)
 		{
-			GuestBookInfo model= new GuestBookInfo();
-			model = GetModel(guestId);
+			GuestBookInfo model = GetModel(guestId);
 			if(model == null) return false;
 			if(model.IsPassed==1)
 			{
@@ -198,8 +197,7 @@ namespace MyShop.BLL {
 		public int Pass(int guestId, bool action)
         {
 
-            GuestBookInfo guestbookInfo = new GuestBookInfo();
-            guestbookInfo = GetModel(guestId);
+            GuestBookInfo guestbookInfo = GetModel(guestId);
             if (guestbookInfo == null) return 0;
             if (action)
             {

@@ -132,8 +132,7 @@ namespace MyShop.BLL {
         /// </summary>
         public int Delete(int articleId)
         {
-        	HelpInfo model = new HelpInfo();
-            model = GetModel(articleId);
+        	HelpInfo model = GetModel(articleId);
             if (model == null) return 0;
             string filter = " articleId =" + articleId;
             return Delete(filter);

@@ -112,9 +112,8 @@ namespace MyShop.BLL
 		}
 		public bool IsPaid(int orderId)
 		{
-			MyShop.Model.OrderInfo model = new MyShop.Model.OrderInfo();
 			Order order = new Order();
-			model = order.GetModel(orderId);
+			MyShop.Model.OrderInfo model = order.GetModel(orderId);
 			if(model==null)return true;
 			//订单已经被取消或于已经付清货款都认为是客户已付款
 			if( model.Status == 3 || model.MoneyTotal == model.MoneyReceipt )return true;
@@ -122,9 +121,8 @@ namespace MyShop.BLL
 		}
 		public bool IsPaid(string orderNum)
 		{
-			MyShop.Model.OrderInfo model = new MyShop.Model.OrderInfo();
 			Order order = new Order();
-			model = order.GetModel(orderNum);
+			MyShop.Model.OrderInfo model = order.GetModel(orderNum);
 			if(model==null)return true;
 			//订单已经被取消或于已经付清货款都认为是客户已付款
 			if( model.Status == 3 || model.MoneyTotal == model.MoneyReceipt )return true;

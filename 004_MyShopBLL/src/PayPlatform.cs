@@ -137,8 +137,7 @@ namespace MyShop.BLL
 
         public int Enable(int payPlatformId, bool action)
         {
-            MyShop.Model.PayPlatformInfo model = new MyShop.Model.PayPlatformInfo();
-            model = GetModel(payPlatformId);
+            MyShop.Model.PayPlatformInfo model = GetModel(payPlatformId);
             if (model == null) return 0;
             model.IsDisabled = (action) ? 0 : 1;
             return Update(model);

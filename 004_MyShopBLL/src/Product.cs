@@ -163,8 +163,7 @@ namespace MyShop.BLL
         /// <returns>bool</returns>
         public bool IsHot(int productId)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return false;
             if (p.IsHot == 1)
@@ -180,8 +179,7 @@ namespace MyShop.BLL
         /// <returns>最终受影响的行数</returns>
         public int IsHot(int productId, bool action)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return 0;
             if (action == true)
@@ -203,8 +201,7 @@ namespace MyShop.BLL
         /// <returns>bool</returns>
         public bool OnTop(int productId)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return false;
             if (p.OnTop == 1)
@@ -220,8 +217,7 @@ namespace MyShop.BLL
         /// <returns>最终受影响的行数</returns>
         public int OnTop(int productId, bool action)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return 0;
             if (action == true)
@@ -243,8 +239,7 @@ namespace MyShop.BLL
         public bool IsElite(int productId)
         {
 
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return false;
             if (p.IsElite == 1)
@@ -260,8 +255,7 @@ namespace MyShop.BLL
         /// <returns>最终受影响的行数</returns>
         public int IsElite(int productId, bool action)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return 0;
             if (action == true)
@@ -277,8 +271,7 @@ namespace MyShop.BLL
 
         public bool EnableSale(int productId)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return false;
             if (p.EnableSale == 1)
@@ -289,8 +282,7 @@ namespace MyShop.BLL
 
         public int EnableSale(int productId, bool action)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return 0;
             if (action == true)
@@ -311,8 +303,7 @@ namespace MyShop.BLL
         /// <returns>bool</returns>
         public bool HasThumb(int productId)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p == null)
                 return false;
             if (p.ProductThumb.Length > 2)
@@ -352,8 +343,7 @@ namespace MyShop.BLL
         {
             if (HasOrder(productId))
                 return 0;
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p != null)
             {
                 p.Deleted = 1;
@@ -370,8 +360,7 @@ namespace MyShop.BLL
         /// <returns>最终受影响的行数</returns>
         public int RestoreFromRecycle(int productId)
         {
-            MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
-            p = GetModel(productId);
+            MyShop.Model.ProductInfo p = GetModel(productId);
             if (p != null)
             {
                 p.Deleted = 0;

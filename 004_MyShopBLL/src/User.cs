@@ -404,8 +404,7 @@ namespace MyShop.BLL
                 return false;
 
             //查找出实体 更改后直接更新数据
-            MyShop.Model.UserInfo model = new MyShop.Model.UserInfo();
-            model = GetModel(username);
+            MyShop.Model.UserInfo model = GetModel(username);
             model.UserPassword = MyShop.Common.StringHelper.MD5(NewPwd.Trim());
 
             if (Update(model, "username = '" + EscapeSql(model.UserName) + "'") > 0)

@@ -198,8 +198,7 @@ namespace MyShop.BLL
 
         public VoteOption[] GetOptions(int id)
         {
-            MyShop.Model.VoteInfo vote = new MyShop.Model.VoteInfo();
-            vote = GetModel(id);
+            MyShop.Model.VoteInfo vote = GetModel(id);
             if (vote == null)
                 return null;
             string[] optionList = StringHelper.SplitString(vote.Content, "§c§");
@@ -241,8 +240,7 @@ namespace MyShop.BLL
         {
             get
             {
-                MyShop.Model.VoteInfo model = new MyShop.Model.VoteInfo();
-                model = GetModelSelected;
+                MyShop.Model.VoteInfo model = GetModelSelected;
                 if (model == null)
                     return null;
                 return GetOptions(model.ID);
@@ -329,8 +327,7 @@ namespace MyShop.BLL
             }
             set
             {
-                MyShop.Model.VoteInfo model = new MyShop.Model.VoteInfo();
-                model = this.Model;
+                MyShop.Model.VoteInfo model = this.Model;
                 model.VoteType = value ? 1 : 0;
                 Update(model);
             }
@@ -352,8 +349,7 @@ namespace MyShop.BLL
                     if (i < value.Length-1)
                         optionList += "§c§";
                 }
-                MyShop.Model.VoteInfo vote = new MyShop.Model.VoteInfo();
-                vote = this.Model;
+                MyShop.Model.VoteInfo vote = this.Model;
                 vote.Content = optionList;
                 this.Model = vote;
             }
