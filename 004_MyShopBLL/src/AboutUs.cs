@@ -168,8 +168,7 @@ namespace MyShop.BLL
         /// </summary>
         public MyShop.Model.AboutUsInfo GetModel(int  titleId) //返回传递过来主键ID的对应实体
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" titleId=" + titleId);
+            DataSet ds = GetDataSet(" titleId=" + titleId);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);
@@ -186,8 +185,7 @@ namespace MyShop.BLL
             {
                 return null;
             }
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" title='" + title +"'");
+            DataSet ds = GetDataSet(" title='" + title +"'");
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);

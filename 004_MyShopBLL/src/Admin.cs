@@ -207,8 +207,7 @@ namespace MyShop.BLL
         public AdminInfo GetModel(int adminId)
         {
 
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" Id=" + adminId);
+            DataSet ds = GetDataSet(" Id=" + adminId);
             if (!(ds == null || ds.Tables[0].Rows.Count <= 0))
                 return GetModel(ds.Tables[0].Rows[0]);
             else
@@ -225,8 +224,7 @@ namespace MyShop.BLL
         {
             adminName = DataSecurity.ReplaceBadSQL(adminName.Trim());
             if (string.IsNullOrEmpty(adminName.ToString())) return null;
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" adminName='" + adminName + "'");
+            DataSet ds = GetDataSet(" adminName='" + adminName + "'");
             if (!(ds == null || ds.Tables[0].Rows.Count <= 0))
             {
                 return GetModel(ds.Tables[0].Rows[0]);

@@ -154,8 +154,7 @@ namespace MyShop.BLL {
 		/// 得到一个对象实体
 		/// </summary>
 		public MyShop.Model.AnnounceInfo GetModel(int Id){
-			DataSet ds = new DataSet();
-            ds = GetDataSet(" Id=" + Id);
+			DataSet ds = GetDataSet(" Id=" + Id);
             if (ds.Tables[0].Rows.Count > 0)
             {
 				return GetModel(ds.Tables[0].Rows[0]);
@@ -199,8 +198,7 @@ namespace MyShop.BLL {
 			if(action==true)
 			{
 				string filter = " [isSelected] = 1 ";
-				DataSet ds = new DataSet();
-				ds = GetDataSet(filter);
+				DataSet ds = GetDataSet(filter);
 				if( ds.Tables[0].Rows.Count > 0)
 				{
 					for(int i=0;i<ds.Tables[0].Rows.Count;i++)

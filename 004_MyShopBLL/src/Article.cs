@@ -147,8 +147,7 @@ namespace MyShop.BLL
         }
         public ArticleInfo GetModel(int articleId)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" articleId=" + articleId);
+            DataSet ds = GetDataSet(" articleId=" + articleId);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
                 return null;
             return GetModel(ds.Tables[0].Rows[0]);
@@ -162,8 +161,7 @@ namespace MyShop.BLL
             title = DataSecurity.ReplaceBadSQL(title.Trim());
             if (string.IsNullOrEmpty(title.ToString()))
                 return null;
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" title='" + title + "'");
+            DataSet ds = GetDataSet(" title='" + title + "'");
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
                 return null;
             return GetModel(ds.Tables[0].Rows[0]);
@@ -656,8 +654,7 @@ namespace MyShop.BLL
         public int RestoreAllFromRecycle()
         {
             string filter = " Deleted = 1 ";
-            DataSet ds = new DataSet();
-            ds = GetDataSet(filter);
+            DataSet ds = GetDataSet(filter);
             ArticleInfo model = new ArticleInfo();
             int i = 0;
             foreach (DataRow dr in ds.Tables[0].Rows)
@@ -680,13 +677,12 @@ namespace MyShop.BLL
         /// <param name="titleMaxLength">标题长度</param>
         public string ShowArticleList(int classId, int count, String cssClass, Int32 titleMaxLength)
         {
-            DataSet ds = new DataSet();
             Class cls = new Class();
             ClassInfo clsInfo = cls.GetModel(classId);
             if (clsInfo == null)
                 return "";
             string className = clsInfo.ClassName;
-            ds = GetArticlList(-1, classId);
+            DataSet ds = GetArticlList(-1, classId);
             ArticleInfo model = new ArticleInfo();
             string strHtmlContent = "";
             string showTitle = "";

@@ -143,8 +143,7 @@ namespace MyShop.BLL
         //根据支付ID获取支付实体类
         public MyShop.Model.BankInfo GetModel(int bankID)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" bankId=" + bankID);
+            DataSet ds = GetDataSet(" bankId=" + bankID);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
             {
                 return null;
@@ -161,8 +160,7 @@ namespace MyShop.BLL
             {
                 return null;
             }
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" BankShortName='" + BankShortName.Replace("'", "''") + "'");
+            DataSet ds = GetDataSet(" BankShortName='" + BankShortName.Replace("'", "''") + "'");
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
             {
                 return null;
@@ -185,10 +183,9 @@ namespace MyShop.BLL
         public int MakeDefault(int BankID)
         {
             string filter = " [Isdefault] = 1 ";
-            DataSet ds = new DataSet();
             MyShop.Model.BankInfo model = new MyShop.Model.BankInfo();
             if (GetModel(BankID) == null) return 0;
-            ds = GetDataSet(filter);
+            DataSet ds = GetDataSet(filter);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)

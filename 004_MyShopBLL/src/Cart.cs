@@ -145,8 +145,7 @@ namespace MyShop.BLL
 			if( model.Quantity > int.MaxValue )model.Quantity= int.MaxValue;
 			if( Exist(" cartId='"+EscapeSql(model.CartId)+"' and productId="+model.ProductId) )
 			{
-				DataSet ds = new DataSet();
-				ds = GetDataSet(" cartId='"+EscapeSql(model.CartId)+"' and productId="+model.ProductId);
+				DataSet ds = GetDataSet(" cartId='"+EscapeSql(model.CartId)+"' and productId="+model.ProductId);
 				int tmp = 0;//标记已经存在的数量 
 				tmp = model.Quantity;
 				model = GetModel(ds.Tables[0].Rows[0]);
@@ -275,8 +274,7 @@ namespace MyShop.BLL
 		/// <returns>对象实体</returns>
 		public MyShop.Model.CartInfo GetModel(int cartItemId)
 		{
-			DataSet ds = new DataSet();
-			ds = GetDataSet(" cartItemId=" + cartItemId);
+			DataSet ds = GetDataSet(" cartItemId=" + cartItemId);
 			if( ds!=null && ds.Tables[0].Rows.Count>0 )return GetModel(ds.Tables[0].Rows[0]);
 			return null;
 		}
@@ -291,8 +289,7 @@ namespace MyShop.BLL
 			MyShop.Model.CartInfo model = new MyShop.Model.CartInfo();
 			
 			Cart car = new Cart();
-			DataSet ds = new DataSet();
-			ds = car.GetDataSet(" cartId='"+EscapeSql(cartId)+"'");
+			DataSet ds = car.GetDataSet(" cartId='"+EscapeSql(cartId)+"'");
 			if(ds.Tables[0].Rows.Count==0)return false;
 				foreach(DataRow dr in ds.Tables[0].Rows)
 				{
@@ -318,8 +315,7 @@ namespace MyShop.BLL
 		/// <returns>商品行数</returns>
 		public int RowsCount(string cartId)
 		{
-			DataSet ds = new DataSet();
-			ds = GetCartDataset( cartId );
+			DataSet ds = GetCartDataset( cartId );
 			if(ds == null || ds.Tables[0].Rows.Count == 0 )return 0;
 			return ds.Tables[0].Rows.Count;
 		}

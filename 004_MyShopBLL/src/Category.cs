@@ -189,8 +189,7 @@ namespace MyShop.BLL {
 		/// 得到一个对象实体
 		/// </summary>
 		public MyShop.Model.CategoryInfo GetModel(int categoryId){
-			DataSet ds = new DataSet();
-            ds = GetDataSet(" categoryId=" + categoryId);
+			DataSet ds = GetDataSet(" categoryId=" + categoryId);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
 				return GetModel(ds.Tables[0].Rows[0]);

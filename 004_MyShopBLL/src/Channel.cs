@@ -154,8 +154,7 @@ namespace MyShop.BLL {
 		/// 得到一个对象实体
 		/// </summary>
 		public MyShop.Model.ChannelInfo GetModel(int channelId){
-			DataSet ds = new DataSet();
-            ds = GetDataSet(" channelId=" + channelId);
+			DataSet ds = GetDataSet(" channelId=" + channelId);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
 				return GetModel(ds.Tables[0].Rows[0]);
@@ -169,9 +168,8 @@ namespace MyShop.BLL {
         /// </summary>
         public MyShop.Model.ChannelInfo GetArticlepModel()
         {
-            DataSet ds = new DataSet();
+            DataSet ds = GetDataSet(" [channelDir] = 'Article' ");
 
-            ds = GetDataSet(" [channelDir] = 'Article' ");
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);
@@ -187,9 +185,8 @@ namespace MyShop.BLL {
         /// </summary>
         public MyShop.Model.ChannelInfo GetShopModel()
         {
-            DataSet ds = new DataSet();
+            DataSet ds = GetDataSet(" [channelDir] = 'Shop' ");
 
-            ds = GetDataSet(" [channelDir] = 'Shop' ");
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);
@@ -205,9 +202,8 @@ namespace MyShop.BLL {
         /// </summary>
         public MyShop.Model.ChannelInfo GetGuestBookModel()
         {
-            DataSet ds = new DataSet();
+            DataSet ds = GetDataSet(" [channelDir] = 'GuestBook' ");
 
-            ds = GetDataSet(" [channelDir] = 'GuestBook' ");
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);
@@ -223,9 +219,8 @@ namespace MyShop.BLL {
         /// </summary>
         public MyShop.Model.ChannelInfo GetSoftModel()
         {
-            DataSet ds = new DataSet();
+            DataSet ds = GetDataSet(" [channelDir] = 'Soft' ");
 
-            ds = GetDataSet(" [channelDir] = 'Soft' ");
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);
@@ -241,9 +236,8 @@ namespace MyShop.BLL {
         /// </summary>
         public MyShop.Model.ChannelInfo GetPhotoModel()
         {
-            DataSet ds = new DataSet();
+            DataSet ds = GetDataSet(" [channelDir] = 'Photo' ");
 
-            ds = GetDataSet(" [channelDir] = 'Photo' ");
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);

@@ -204,8 +204,7 @@ namespace MyShop.BLL
         public CityInfo GetModel(int AreaId)
         {
 
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" AreaId=" + AreaId);
+            DataSet ds = GetDataSet(" AreaId=" + AreaId);
             if (!(ds == null || ds.Tables[0].Rows.Count <= 0))
                 return GetModel(ds.Tables[0].Rows[0]);
             else

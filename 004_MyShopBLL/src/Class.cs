@@ -211,8 +211,7 @@ namespace MyShop.BLL
         public ClassInfo GetModel(int classId)
         {
 
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" ClassId=" + classId);
+            DataSet ds = GetDataSet(" ClassId=" + classId);
             if (!(ds == null || ds.Tables[0].Rows.Count <= 0))
                 return GetModel(ds.Tables[0].Rows[0]);
             else
@@ -229,8 +228,7 @@ namespace MyShop.BLL
         {
             className = DataSecurity.ReplaceBadSQL(className.Trim());
             if (string.IsNullOrEmpty(className.ToString())) return null;
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" className='" + className + "'");
+            DataSet ds = GetDataSet(" className='" + className + "'");
             if (!(ds == null || ds.Tables[0].Rows.Count <= 0))
             {
                 return GetModel(ds.Tables[0].Rows[0]);

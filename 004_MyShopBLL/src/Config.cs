@@ -123,8 +123,7 @@ namespace MyShop.BLL
         //获取配置信息，没有记录时返回默认配置
         public MyShop.Model.ConfigInfo GetModel()
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet();
+            DataSet ds = GetDataSet();
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 System.Data.DataRow dr = ds.Tables[0].Rows[0];

@@ -109,8 +109,7 @@ namespace MyShop.BLL
 		}
 		public MyShop.Model.DeliverItemInfo GetModel(int deliverId)
 		{
-			DataSet ds = new DataSet();
-			ds = GetDataSet(" deliverId=" + deliverId);
+			DataSet ds = GetDataSet(" deliverId=" + deliverId);
 			if( ds!=null && ds.Tables[0].Rows.Count>0 )return GetModel(ds.Tables[0].Rows[0]);
 			return null;
 		}

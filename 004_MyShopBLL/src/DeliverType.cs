@@ -162,8 +162,7 @@ namespace MyShop.BLL
         // 根据送货方式ID获取送货方式信息
         public DeliverTypeInfo GetModel(int typeId)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" typeId=" + typeId);
+            DataSet ds = GetDataSet(" typeId=" + typeId);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
             {
                 return null;
@@ -179,8 +178,7 @@ namespace MyShop.BLL
             {
                 return null;
             }
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" typeName='" + typeName.Replace("'", "''") + "'");
+            DataSet ds = GetDataSet(" typeName='" + typeName.Replace("'", "''") + "'");
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
             {
                 return null;
@@ -198,10 +196,9 @@ namespace MyShop.BLL
         public int MakeDefault(int typeId)
         {
             string filter = " [Isdefault] = 1 ";
-            DataSet ds = new DataSet();
             DeliverTypeInfo model = new DeliverTypeInfo();
             if (GetModel(typeId) == null) return 0;
-            ds = GetDataSet(filter);
+            DataSet ds = GetDataSet(filter);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)

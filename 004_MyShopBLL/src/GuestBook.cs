@@ -152,8 +152,7 @@ namespace MyShop.BLL {
 		/// 得到一个对象实体
 		/// </summary>
 		public MyShop.Model.GuestBookInfo GetModel(int GuestId){
-			DataSet ds = new DataSet();
-            ds = GetDataSet(" GuestId=" + GuestId);
+			DataSet ds = GetDataSet(" GuestId=" + GuestId);
             if (ds.Tables[0].Rows.Count > 0)
             {
 				return GetModel(ds.Tables[0].Rows[0]);

@@ -154,8 +154,7 @@ namespace MyShop.BLL {
 		/// 得到一个对象实体
 		/// </summary>
 		public MyShop.Model.HelpInfo GetModel(int articleId){
-			DataSet ds = new DataSet();
-            ds = GetDataSet(" articleId=" + articleId);
+			DataSet ds = GetDataSet(" articleId=" + articleId);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
 				return GetModel(ds.Tables[0].Rows[0]);
@@ -171,9 +170,8 @@ namespace MyShop.BLL {
         public MyShop.Model.HelpInfo GetModel(string title)
         {
         	 title = DataSecurity.ReplaceBadSQL(title.Trim());
-            DataSet ds = new DataSet();
 			if (string.IsNullOrEmpty(title.ToString())) return null;
-            ds = GetDataSet(" title='" + title + "'");
+            DataSet ds = GetDataSet(" title='" + title + "'");
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);

@@ -97,8 +97,7 @@ namespace MyShop.BLL
         }
         public MyShop.Model.InvoiceItemInfo GetModel(int invoiceID)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" invoiceID=" + invoiceID);
+            DataSet ds = GetDataSet(" invoiceID=" + invoiceID);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
             {
                 return null;

@@ -184,8 +184,7 @@ namespace MyShop.BLL
         public LogInfo GetModel(int logId)
         {
 
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" logId=" + logId);
+            DataSet ds = GetDataSet(" logId=" + logId);
             if (!(ds == null || ds.Tables[0].Rows.Count <= 0))
                 return GetModel(ds.Tables[0].Rows[0]);
             else

@@ -86,8 +86,7 @@ namespace MyShop.BLL
 		}
 		public MyShop.Model.OrderInfo GetModel(int orderId)
 		{
-			DataSet ds = new DataSet();
-			ds = GetDataSet(" orderId=" + orderId);
+			DataSet ds = GetDataSet(" orderId=" + orderId);
 			if( ds!=null && ds.Tables[0].Rows.Count>0 )return GetModel(ds.Tables[0].Rows[0]);
 			return null;
 		}
@@ -153,8 +152,7 @@ namespace MyShop.BLL
 		}
 		public DataSet GetDataSetByOrderId(int orderId)
 		{
-			DataSet ds = new DataSet();
-			ds = GetDataSet(" orderId=" + orderId);
+			DataSet ds = GetDataSet(" orderId=" + orderId);
 			return ds;
 		}
 

@@ -120,8 +120,7 @@ namespace MyShop.BLL
         }
         public MyShop.Model.OrderItemInfo GetModel(int itemId)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" itemId=" + itemId);
+            DataSet ds = GetDataSet(" itemId=" + itemId);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
             {
                 return null;

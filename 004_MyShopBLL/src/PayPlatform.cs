@@ -104,8 +104,7 @@ namespace MyShop.BLL
         }
         public MyShop.Model.PayPlatformInfo GetModel(int payPlatformId)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" PayPlatformId=" + payPlatformId);
+            DataSet ds = GetDataSet(" PayPlatformId=" + payPlatformId);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
             {
                 return null;
@@ -115,8 +114,7 @@ namespace MyShop.BLL
         public MyShop.Model.PayPlatformInfo GetModel(string payPlatformName)
         {
             if (string.IsNullOrEmpty(payPlatformName)) return null;
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" payPlatformName='" + payPlatformName.Replace("'", "''") + "'");
+            DataSet ds = GetDataSet(" payPlatformName='" + payPlatformName.Replace("'", "''") + "'");
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
             {
                 return null;

@@ -163,8 +163,7 @@ namespace MyShop.BLL
         /// </summary>
         public MyShop.Model.PaymentInfo GetModel(int PaymentId)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" PaymentId=" + PaymentId);
+            DataSet ds = GetDataSet(" PaymentId=" + PaymentId);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
                 return null;
             return GetModel(ds.Tables[0].Rows[0]); 

@@ -153,8 +153,7 @@ namespace MyShop.BLL {
 		/// 得到一个对象实体
 		/// </summary>
 		public MyShop.Model.PaymentTypeInfo GetModel(int typeId){
-			DataSet ds = new DataSet();
-            ds = GetDataSet(" typeId=" + typeId);
+			DataSet ds = GetDataSet(" typeId=" + typeId);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
 				return GetModel(ds.Tables[0].Rows[0]);
@@ -169,9 +168,8 @@ namespace MyShop.BLL {
         /// </summary>
         public MyShop.Model.PaymentTypeInfo GetModel(string typeName)
         {
-            DataSet ds = new DataSet();
 			if (string.IsNullOrEmpty(typeName)) return null;
-            ds = GetDataSet(" typeName='" + typeName.Replace("'", "''") + "'");
+            DataSet ds = GetDataSet(" typeName='" + typeName.Replace("'", "''") + "'");
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 return GetModel(ds.Tables[0].Rows[0]);
@@ -195,10 +193,9 @@ namespace MyShop.BLL {
 		public int MakeDefault(int typeId)
 		{	
 			string filter = " [Isdefault] = 1 ";
-			DataSet ds = new DataSet();
 			PaymentTypeInfo model =  new PaymentTypeInfo();
 			if( GetModel(typeId) == null )return 0;
-			ds = GetDataSet(filter);
+			DataSet ds = GetDataSet(filter);
 			if( ds.Tables[0].Rows.Count > 0)
 			{
 				for(int i=0;i<ds.Tables[0].Rows.Count;i++)

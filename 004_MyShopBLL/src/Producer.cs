@@ -174,8 +174,7 @@ namespace MyShop.BLL
         /// </summary>
         public MyShop.Model.ProducerInfo GetModel(int producerId)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" producerId=" + producerId);
+            DataSet ds = GetDataSet(" producerId=" + producerId);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
                 return null;
             return GetModel(ds.Tables[0].Rows[0]);

@@ -386,8 +386,7 @@ namespace MyShop.BLL
         public int RestoreAllFromRecycle()
         {
             string filter = " Deleted = 1 ";
-            DataSet ds = new DataSet();
-            ds = GetDataSet(filter);
+            DataSet ds = GetDataSet(filter);
             MyShop.Model.ProductInfo p = new MyShop.Model.ProductInfo();
             int i = 0;
             foreach (DataRow dr in ds.Tables[0].Rows)
@@ -564,8 +563,7 @@ namespace MyShop.BLL
         /// </summary>
         public MyShop.Model.ProductInfo GetModel(int productId)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" productId=" + productId);
+            DataSet ds = GetDataSet(" productId=" + productId);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
                 return null;
             return GetModel(ds.Tables[0].Rows[0]); 

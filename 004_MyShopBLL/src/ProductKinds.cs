@@ -228,8 +228,7 @@ namespace MyShop.BLL
         public ProductKindsInfo GetModel(int ProductKindId)
         {
 
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" ProductKindId=" + ProductKindId);
+            DataSet ds = GetDataSet(" ProductKindId=" + ProductKindId);
             if (!(ds == null || ds.Tables[0].Rows.Count <= 0))
                 return GetModel(ds.Tables[0].Rows[0]);
             else

@@ -188,8 +188,7 @@ namespace MyShop.BLL
         public TrademarkInfo GetModel(int trademarkId)
         {
 
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" trademarkId=" + trademarkId);
+            DataSet ds = GetDataSet(" trademarkId=" + trademarkId);
             if (!(ds == null || ds.Tables[0].Rows.Count <= 0))
                 return GetModel(ds.Tables[0].Rows[0]);
             else

@@ -296,8 +296,7 @@ namespace MyShop.BLL
         {
 
             if (userId == -1) return null;
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" userId=" + userId);
+            DataSet ds = GetDataSet(" userId=" + userId);
             if (ds != null && ds.Tables[0].Rows.Count > 0) return GetModel(ds.Tables[0].Rows[0]);
             return null;
 
@@ -312,8 +311,7 @@ namespace MyShop.BLL
         {
             username = MyShop.Common.DataSecurity.ReplaceBadChar(username);
             if (string.IsNullOrEmpty(username)) return null;
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" username='" + username + "'");
+            DataSet ds = GetDataSet(" username='" + username + "'");
             if (ds != null && ds.Tables[0].Rows.Count > 0) return GetModel(ds.Tables[0].Rows[0]);
             return null;
         }

@@ -153,8 +153,7 @@ namespace MyShop.BLL {
 		/// 得到一个对象实体
 		/// </summary>
 		public MyShop.Model.UserGroupInfo GetModel(int groupId){
-			DataSet ds = new DataSet();
-            ds = GetDataSet(" groupId=" + groupId);
+			DataSet ds = GetDataSet(" groupId=" + groupId);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
 				return GetModel(ds.Tables[0].Rows[0]);

@@ -184,8 +184,7 @@ namespace MyShop.BLL
         /// </summary>
         public MyShop.Model.VoteInfo GetModel(int id)
         {
-            DataSet ds = new DataSet();
-            ds = GetDataSet(" id=" + id);
+            DataSet ds = GetDataSet(" id=" + id);
             if (ds == null || ds.Tables[0].Rows.Count <= 0)
                 return null;
             return GetModel(ds.Tables[0].Rows[0]); 
@@ -386,8 +385,7 @@ namespace MyShop.BLL
                 if (value == true)
                 {
                     string filter = " [IsSelected] = 1 ";
-                    DataSet ds = new DataSet();
-                    ds = GetDataSet(filter);
+                    DataSet ds = GetDataSet(filter);
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         if (!dr["id"].ToString().Equals(_id.ToString()))
