@@ -286,7 +286,6 @@ namespace MyShop.BLL
 		public bool Update(string cartId,bool isMember)
 		{
 			if(string.IsNullOrEmpty(cartId))return false;
-			MyShop.Model.CartInfo model = new MyShop.Model.CartInfo();
 			
 			Cart car = new Cart();
 			DataSet ds = car.GetDataSet(" cartId='"+EscapeSql(cartId)+"'");

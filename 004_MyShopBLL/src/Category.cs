@@ -265,7 +265,6 @@ namespace MyShop.BLL {
         /// <param name="productKindId">商品大类编号</param>
         public DataSet QuickSearch(int productKindId)
         {
-            DataSet dsQuickSearch = new DataSet();   
             string sql="";
             sql=" [productkindId] ="+productKindId;
             return GetDataSet(sql);

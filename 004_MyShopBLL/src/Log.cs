@@ -201,7 +201,6 @@ namespace MyShop.BLL
 
         public DataSet QuickSearchByLogType(int logType)
         {
-            DataSet dsLogInfo = new DataSet();
             string filter = " logType=" + logType + "  order by LogId desc  ";
             return GetDataSet(filter);
         }
@@ -217,7 +216,6 @@ namespace MyShop.BLL
             field = field.Trim();
             keywords = keywords.Trim();
             if (string.IsNullOrEmpty(field) || string.IsNullOrEmpty(keywords)) return null;
-            DataSet dsLogInfo = new DataSet();
             return GetDataSet(" " + QuoteIdentifier(DataSecurity.ReplaceBadSQL(field)) + " like '%" + DataSecurity.ReplaceBadSQL(keywords).Replace("'", "''") + "%'  order by LogId desc  ");
         }
 

@@ -182,7 +182,6 @@ namespace MyShop.BLL
 
         public DataSet QuickSearchByProducerType(int producerType)
         {
-            DataSet ds = new DataSet();
             string filter = " producerType=" + producerType;
             return GetDataSet(filter);
         }

@@ -205,7 +205,6 @@ namespace MyShop.BLL
 
         public DataSet QuickSearchByTrademarkType(int trademarkType)
         {
-            DataSet dsTrademarkInfo = new DataSet();
             string filter = " trademarkType=" + trademarkType;
             return GetDataSet(filter);
         }
