@@ -227,8 +227,7 @@ namespace MyShop.BLL {
 			
 			 title = DataSecurity.ReplaceBadSQL(title.Trim());
 			if(string.IsNullOrEmpty(title)) return false;
-			string filter = "";
-			filter = " title='" + title + "'";
+			string filter = " title='" + title + "'";
 			return Exist(filter);
 		}
 		#endregion  ExtenMethod

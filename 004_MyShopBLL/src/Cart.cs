@@ -146,8 +146,7 @@ namespace MyShop.BLL
 			if( Exist(" cartId='"+EscapeSql(model.CartId)+"' and productId="+model.ProductId) )
 			{
 				DataSet ds = GetDataSet(" cartId='"+EscapeSql(model.CartId)+"' and productId="+model.ProductId);
-				int tmp = 0;//标记已经存在的数量 
-				tmp = model.Quantity;
+				int tmp = model.Quantity;//标记已经存在的数量
 				model = GetModel(ds.Tables[0].Rows[0]);
 				model.Quantity += tmp;    
 				return Update(model.CartItemId,model.Quantity,isMember);

@@ -146,8 +146,7 @@ namespace MyShop.BLL {
         public DataSet GetDataSetByProductKindId(int productKindId)
         {
             if (productKindId == 0 || string.IsNullOrEmpty(productKindId.ToString())) return null;
-            string filter = "";
-            filter = " productKindId=" + productKindId;
+            string filter = " productKindId=" + productKindId;
             return GetDataSet(filter);
         }
         
@@ -157,8 +156,7 @@ namespace MyShop.BLL {
         /// </summary>
         public DataSet GetDataSetByProductKindIdEnabled(int productKindId)
         {
-            string filter = "";
-            filter = " [isDisabled] = 0 and productKindId=" + productKindId  +" order by OrderId ";
+            string filter = " [isDisabled] = 0 and productKindId=" + productKindId  +" order by OrderId ";
             return GetDataSet(filter);
         }
         
@@ -255,8 +253,7 @@ namespace MyShop.BLL {
 		{
 			 categoryName = DataSecurity.ReplaceBadSQL(categoryName.Trim());
 			if(string.IsNullOrEmpty(categoryName)) return false;
-			string filter = "";
-			filter = "   [categoryName]='" + categoryName + "'";
+			string filter = "   [categoryName]='" + categoryName + "'";
 			return Exist(filter);
 		}
 		  /// <summary>
@@ -265,8 +262,7 @@ namespace MyShop.BLL {
         /// <param name="productKindId">商品大类编号</param>
         public DataSet QuickSearch(int productKindId)
         {
-            string sql="";
-            sql=" [productkindId] ="+productKindId;
+            string sql = " [productkindId] ="+productKindId;
             return GetDataSet(sql);
         }
         /// <summary>

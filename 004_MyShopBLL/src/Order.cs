@@ -92,9 +92,8 @@ namespace MyShop.BLL
 		}
 		public DataSet GetDataSet(int userId)
 		{
-			string sql = "";
 			if(userId == -1)return null;
-			sql = " [clientId]= " + userId;
+			string sql = " [clientId]= " + userId;
 			return dal.GetDataSet(sql);
 		}
 		public DataSet GetDataSetByOrderNum(string orderNum)

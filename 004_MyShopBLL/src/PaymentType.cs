@@ -219,8 +219,7 @@ namespace MyShop.BLL {
 			
 			 typeName = DataSecurity.ReplaceBadSQL(typeName.Trim());
 			if(string.IsNullOrEmpty(typeName)) return false;
-			string filter = "";
-			filter = " typeName='" + typeName + "'";
+			string filter = " typeName='" + typeName + "'";
 			return Exist(filter);
 		}
 		#endregion  ExtenMethod

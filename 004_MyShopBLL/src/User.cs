@@ -517,9 +517,7 @@ namespace MyShop.BLL
         }
         public DataSet KeywordsSearch(string field, string keywords)
         {
-            string wherestr = "";
-
-            wherestr = " " + QuoteName(MyShop.Common.DataSecurity.ReplaceBadSQL(field)) + "  like '%" + EscapeSql(MyShop.Common.DataSecurity.ReplaceBadSQL(keywords)) + "%'";
+            string wherestr = " " + QuoteName(MyShop.Common.DataSecurity.ReplaceBadSQL(field)) + "  like '%" + EscapeSql(MyShop.Common.DataSecurity.ReplaceBadSQL(keywords)) + "%'";
 
             if (field.ToLower() == "userid")
             {
