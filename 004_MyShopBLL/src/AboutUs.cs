@@ -133,8 +133,8 @@ namespace MyShop.BLL
         /// </summary>
         public int Delete(int titleId)
         {
-            MyShop.Model.AboutUsInfo mode = GetModel(titleId);
-            if (mode == null)
+            MyShop.Model.AboutUsInfo model = GetModel(titleId);
+            if (model == null)
             {
                 return 0;
             }

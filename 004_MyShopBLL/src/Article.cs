@@ -341,10 +341,10 @@ namespace MyShop.BLL
         /// <param name="num">默认参数num为1,表示增长1,使用减号(-)为递减1</param>
         public void AddHit(int num)
         {
-            ArticleInfo model_AddHit = this.Model;
-            if (model_AddHit == null) return;
-            model_AddHit.Hits = model_AddHit.Hits + num;
-            this.Model = model_AddHit;
+            ArticleInfo model = this.Model;
+            if (model == null) return;
+            model.Hits = model.Hits + num;
+            this.Model = model;
         }
         /// <summary>
         /// 增加评论数
@@ -352,10 +352,10 @@ namespace MyShop.BLL
         /// <param name="num">默认参数num为1,表示增长1,使用减号(-)为递减1</param>
         public void AddCommentCount(int num)
         {
-            ArticleInfo model_AddCommentCount = this.Model;
-            if (model_AddCommentCount == null) return;
-            model_AddCommentCount.CommentCount = model_AddCommentCount.CommentCount + num;
-            this.Model = model_AddCommentCount;
+            ArticleInfo model = this.Model;
+            if (model == null) return;
+            model.CommentCount = model.CommentCount + num;
+            this.Model = model;
         }
         #endregion
         #region 属性

@@ -286,8 +286,8 @@ namespace MyShop.BLL
 		{
 			if(string.IsNullOrEmpty(cartId))return false;
 			
-			Cart car = new Cart();
-			DataSet ds = car.GetDataSet(" cartId='"+EscapeSql(cartId)+"'");
+			Cart cart = new Cart();
+			DataSet ds = cart.GetDataSet(" cartId='"+EscapeSql(cartId)+"'");
 			if(ds.Tables[0].Rows.Count==0)return false;
 				foreach(DataRow dr in ds.Tables[0].Rows)
 				{
