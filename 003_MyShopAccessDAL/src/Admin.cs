@@ -118,8 +118,7 @@ namespace MyShop.AccessDAL
             }
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(sql);
+                DataSet ds = Database.ExecuteDataSet(sql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     result = true;

@@ -81,8 +81,7 @@ namespace MyShop.AccessDAL
             }
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(sqlExist);
+                DataSet ds = Database.ExecuteDataSet(sqlExist);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     result = true;

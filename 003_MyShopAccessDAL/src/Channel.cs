@@ -124,8 +124,7 @@ namespace MyShop.AccessDAL
 			}
 			try
 			{
-				DataSet dataset=new DataSet();
-			    dataset=Database.ExecuteDataSet(sql);
+				DataSet dataset=Database.ExecuteDataSet(sql);
 				if(dataset.Tables[0].Rows.Count>0)
 				{
 					result=true;

@@ -130,7 +130,6 @@ namespace MyShop.AccessDAL
 
             try
             {
-                ds = new DataSet();
                 ds = Database.ExecuteDataSet(strSql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {

@@ -94,8 +94,7 @@ namespace MyShop.AccessDAL
             } 
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(strSql);
+                DataSet ds = Database.ExecuteDataSet(strSql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     result = true;

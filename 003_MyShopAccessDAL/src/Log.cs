@@ -111,8 +111,7 @@ namespace MyShop.AccessDAL
             }
             try
             {
-                var ds = new DataSet();
-                ds = Database.ExecuteDataSet(sql);
+                var ds = Database.ExecuteDataSet(sql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     rValue = true;

@@ -127,8 +127,7 @@ namespace MyShop.AccessDAL
             }
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(sqlExist);
+                DataSet ds = Database.ExecuteDataSet(sqlExist);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     result = true;
@@ -380,8 +379,7 @@ namespace MyShop.AccessDAL
             int.TryParse(dsOrder.Tables[0].Rows[0]["clientId"].ToString(), out clientId);
             if (clientId < 1) return -1;
             AccessDAL.OrderItem orderItem = new OrderItem();
-            DataSet ds = new DataSet();
-            ds = orderItem.GetDataSet(" [orderId] =" + orderId);
+            DataSet ds = orderItem.GetDataSet(" [orderId] =" + orderId);
             int exp = 0;
             foreach (DataRow dr in ds.Tables[0].Rows)
             {

@@ -163,8 +163,7 @@ namespace MyShop.AccessDAL
 			
 			try
 			{
-				DataSet Ds= new DataSet();
-				Ds= Database.ExecuteDataSet(strSql);
+				DataSet Ds= Database.ExecuteDataSet(strSql);
 				if (Ds.Tables[0].Rows.Count>0 )
 				{
 					returnValue =true;
@@ -508,8 +507,7 @@ namespace MyShop.AccessDAL
 				strSql=" Select * From "+tableName+" where [CategoryId]  in( Select [CategoryId] From ["+ configInfo.TablePrefix+"ProductCategory] where [CategoryName] like '%' + @keywords + '%' ) and  Deleted ="+delete+"\torder by [productId] Desc    ";
 			}
 			
-			DataSet Ds = new DataSet();
-			Ds = Database.ExecuteDataSet(strSql,parameters);
+			DataSet Ds = Database.ExecuteDataSet(strSql,parameters);
 
 			return Ds;
 		}

@@ -102,8 +102,7 @@ namespace MyShop.AccessDAL
 
 			try
 			{
-			    DataSet ds=new DataSet(); 
-			    ds=Database.ExecuteDataSet(strSql.ToString());
+			    DataSet ds=Database.ExecuteDataSet(strSql.ToString());
 				if(ds.Tables[0].Rows.Count>0)
 				{
 					result=true;

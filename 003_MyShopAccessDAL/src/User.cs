@@ -220,8 +220,7 @@ namespace MyShop.AccessDAL
             }
             try
             {
-                DataSet ds = new DataSet();
-                ds = Database.ExecuteDataSet(sql);
+                DataSet ds = Database.ExecuteDataSet(sql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     result = true;
@@ -383,8 +382,7 @@ namespace MyShop.AccessDAL
             if (result < 1) return -1;
 
             Order bllOrder = new Order();
-            DataSet ds = new DataSet();
-            ds = bllOrder.GetDataSet(" [clientId] = " + userId);
+            DataSet ds = bllOrder.GetDataSet(" [clientId] = " + userId);
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 bllOrder.DeleteOrderByOrderId(Convert.ToInt32(dr["orderId"]));

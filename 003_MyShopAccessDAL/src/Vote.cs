@@ -99,8 +99,7 @@ namespace MyShop.AccessDAL
 			
 			try
 			{
-				DataSet myDataSet = new DataSet();
-				myDataSet = Database.ExecuteDataSet(strSql);
+				DataSet myDataSet = Database.ExecuteDataSet(strSql);
 				if(myDataSet.Tables[0].Rows.Count > 0)
 				{
 					result = true;
