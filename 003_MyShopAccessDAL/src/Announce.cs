@@ -262,9 +262,8 @@ namespace MyShop.AccessDAL
         /// </summary>
         public DataSet KeywordsSearch(string field, string keywords)
         {
-            string strWhere = "";
             string safeKeywords = (keywords ?? "").Replace("'", "''");
-            strWhere =" "+QuoteFieldName(field)+" like '%"+ safeKeywords+"%'  order by Id Desc";
+            string strWhere =" "+QuoteFieldName(field)+" like '%"+ safeKeywords+"%'  order by Id Desc";
             return GetDataSet(strWhere);
         }
 

@@ -49,8 +49,7 @@ namespace MyShop.AccessDAL
         /// <returns>返回受影响的行数。</returns> 
         public static int ExecuteNonQuery(string commandText, OleDbParameter[] parameters)
         {
-            CommandType commandType = CommandType.Text;
-            return ExecuteNonQuery(commandType, commandText, parameters);
+            return ExecuteNonQuery(CommandType.Text, commandText, parameters);
         }
 
         /// <summary>
@@ -189,8 +188,7 @@ namespace MyShop.AccessDAL
         /// <returns>返回表中第一条记录的第一个字段。</returns> 
         public static string ExecuteScalar(string commandText)
         {
-            CommandType commandType = CommandType.Text;
-            object obj = ExecuteScalar(commandType, commandText);
+            object obj = ExecuteScalar(CommandType.Text, commandText);
             if (obj == null)
             {
                 return "";
@@ -267,8 +265,7 @@ namespace MyShop.AccessDAL
         {
             if (string.IsNullOrEmpty(commandText))
                 return null;
-            CommandType commandType = CommandType.Text;
-            return ExecuteDataSet(commandType, commandText, parameters);
+            return ExecuteDataSet(CommandType.Text, commandText, parameters);
         }
 
         /// <summary>

@@ -281,8 +281,7 @@ namespace MyShop.AccessDAL
         ///</summary>
         public DataSet KeywordsSearch(string field, string keywords)
         {
-            string strWhere = "";
-            strWhere = " " + GetSearchField(field) + " like '%" + (keywords ?? "").Replace("'", "''") + "%'  order by GuestId Desc";
+            string strWhere = " " + GetSearchField(field) + " like '%" + (keywords ?? "").Replace("'", "''") + "%'  order by GuestId Desc";
 
             return GetDataSet(strWhere);
         }

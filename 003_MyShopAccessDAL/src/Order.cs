@@ -387,10 +387,9 @@ namespace MyShop.AccessDAL
             }
             //给用户加经验
             AccessDAL.User user = new User();
-            UserInfo userinfo = new UserInfo();
             DataSet dsUser = user.GetDataSet(" [userId] = " + clientId);
             if (dsUser.Tables[0].Rows.Count == 0) return -1;
-            userinfo = user.GetModel(dsUser.Tables[0].Rows[0]);
+            UserInfo userinfo = user.GetModel(dsUser.Tables[0].Rows[0]);
             userinfo.UserExp += exp;
             user.Update(userinfo, " [userId] = " + clientId);
             return exp;

@@ -242,7 +242,6 @@ namespace MyShop.AccessDAL
             OleDbParameter[] param = new OleDbParameter[]{
 										 Database.MakeInParam("@type",OleDbType.Integer,4,searchType)
                                       };
-            DataSet ds = new DataSet();
             string sql = "";
             switch (searchType)
             {
@@ -259,7 +258,7 @@ namespace MyShop.AccessDAL
                     sql = " Select * From [" + tableName + "] order by [ItemId] Desc ";
                     break;
             }
-            ds = Database.ExecuteDataSet(sql, param);
+            DataSet ds = Database.ExecuteDataSet(sql, param);
 
             return ds;
         }
@@ -269,7 +268,6 @@ namespace MyShop.AccessDAL
             OleDbParameter[] param = new OleDbParameter[] {
                                          Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower())
                                               };
-            DataSet ds = new DataSet();
             string sql = "";
             switch (field.ToLower().Trim())
             {
@@ -286,7 +284,7 @@ namespace MyShop.AccessDAL
                     sql = " Select * From " + tableName + " Where [productId] in (Select [productId] From  " + configInfo.TablePrefix + "Products Where  [productName] like  '%' + @keywords + '%'  ) order by [ItemId] Desc ";
                     break;
             }
-            ds = Database.ExecuteDataSet(sql, param);
+            DataSet ds = Database.ExecuteDataSet(sql, param);
 
             return ds;
         }
@@ -374,7 +372,6 @@ tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
             OleDbParameter[] param = new OleDbParameter[] {
                                          Database.MakeInParam("@keywords",OleDbType.VarWChar,50,keywords.ToLower())
                                               };
-            DataSet ds = new DataSet();
             string sql = "";
             if (countType == 0)
             {
@@ -397,7 +394,7 @@ tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
             }
 
 
-            ds = Database.ExecuteDataSet(sql, param);
+            DataSet ds = Database.ExecuteDataSet(sql, param);
 
             return ds;
         }

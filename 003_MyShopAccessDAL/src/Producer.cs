@@ -317,9 +317,8 @@ namespace MyShop.AccessDAL
             OleDbParameter[] parameters = new OleDbParameter[]{
 			 Database.MakeInParam("@keywords", OleDbType.VarWChar, 50, "%" + keywords.ToLower() + "%")
 			 };
-            DataSet ds = new DataSet();
             string strSql = @"Select * From " + tableName + @" where  [" + field.ToLower().Replace("]", "]]") + @"] like @keywords   order by [producerId] Desc   ";
-            ds = Database.ExecuteDataSet(strSql, parameters);
+            DataSet ds = Database.ExecuteDataSet(strSql, parameters);
             return ds;
         }
     }

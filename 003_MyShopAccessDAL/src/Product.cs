@@ -535,8 +535,7 @@ namespace MyShop.AccessDAL
 		/// </summary>
 		public DataSet SalePlace(int count)
 		{
-			string StrWhere = "";
-			StrWhere = " select Top "+count.ToString()+" * from "+tableName+" where  enableSale=1  and Deleted=0   order by BuyTimes desc  ";
+			string StrWhere = " select Top "+count.ToString()+" * from "+tableName+" where  enableSale=1  and Deleted=0   order by BuyTimes desc  ";
 			return Query(StrWhere);
 		}
 		

@@ -376,9 +376,7 @@ namespace MyShop.AccessDAL
         /// <returns></returns>
         public int Delete(int userId)
         {
-            int result = -1;
-
-            result = Database.ExecuteNonQuery(" Delete * From [" + tableName + "] Where [userId] = " + userId);
+            int result = Database.ExecuteNonQuery(" Delete * From [" + tableName + "] Where [userId] = " + userId);
             if (result < 1) return -1;
 
             Order bllOrder = new Order();
