@@ -181,7 +181,6 @@ namespace MyShop.AccessDAL
 
         public DataSet QuickSearch(int searchType)
         {
-            DataSet ds = new DataSet();
             string sql = "";
             switch (searchType)
             {

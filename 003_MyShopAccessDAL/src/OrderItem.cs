@@ -291,7 +291,6 @@ namespace MyShop.AccessDAL
 
         public DataSet SaleCount(int countType) //统计销售情况
         {
-            DataSet ds = new DataSet();
             string sql = "";
             switch (countType)
             {
@@ -310,7 +309,6 @@ tableName + "].productId  ORDER BY Sum([" + tableName + "].Amount) DESC";
 
         public DataSet SaleCount_QuickSearch(int searchType,int countType)     //快速查询销售情况下统计销售额
         {
-            DataSet ds = new DataSet();
             string sql = "";
             if (countType == 0)
             {

@@ -274,7 +274,6 @@ namespace MyShop.AccessDAL
                                              Database.MakeInParam("@keywords", OleDbType.VarWChar, 50,
                                                                   keywords.ToLower())
                                          };
-            var ds = new DataSet();
             string sql = "Select * From " + tableName + "   Where   [" + field + "] like '%' + @keywords + '%'  order by [TrademarkId] Desc ";
             return Database.ExecuteDataSet(sql, parameters);
         }
