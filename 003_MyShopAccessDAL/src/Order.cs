@@ -196,7 +196,7 @@ namespace MyShop.AccessDAL
             if (dr["status"].ToString() != "") model.status = Convert.ToInt16(dr["status"].ToString());
             if (dr["presentExp"].ToString() != "") model.presentExp = Convert.ToInt32(dr["presentExp"].ToString());
             if (dr["chargeDeliver"].ToString() != "") model.chargeDeliver = Convert.ToDecimal(dr["chargeDeliver"].ToString());
-            if (dr["invoiceContent"].ToString() != "") model.invoiceContent = dr["invoiceContent"].ToString().ToString();
+            if (dr["invoiceContent"].ToString() != "") model.invoiceContent = dr["invoiceContent"].ToString();
             if (dr["DeliverStatus"].ToString() != "") model.DeliverStatus = Convert.ToInt32(dr["DeliverStatus"].ToString());
             if (dr["moneyReceipt"].ToString() != "") model.MoneyReceipt = Convert.ToDecimal(dr["moneyReceipt"].ToString());
             return model;
