@@ -114,16 +114,16 @@ namespace MyShop.AccessDAL
 			parameters[37].Value=model.OrderNum;
 			parameters[38].Value=model.AlarmNum;
 			parameters[39].Value=model.Stars;
-			int rowsAffected=0;
+			int newID=0;
 			try
 			{
-				Database.ExecuteNonQuery(CommandType.Text,out rowsAffected,strSql,parameters);
+				Database.ExecuteNonQuery(CommandType.Text,out newID,strSql,parameters);
 			}
 			catch(Exception ex)
 			{
 				throw ex;
 			}
-			return rowsAffected;
+			return newID;
 		}
 
 		/// <summary>
@@ -535,8 +535,8 @@ namespace MyShop.AccessDAL
 		/// </summary>
 		public DataSet SalePlace(int count)
 		{
-			string StrWhere = " select Top "+count.ToString()+" * from "+tableName+" where  enableSale=1  and Deleted=0   order by BuyTimes desc  ";
-			return Query(StrWhere);
+			string sql = " select Top "+count.ToString()+" * from "+tableName+" where  enableSale=1  and Deleted=0   order by BuyTimes desc  ";
+			return Query(sql);
 		}
 		
 		/// <summary>
@@ -547,8 +547,8 @@ namespace MyShop.AccessDAL
 			if(count==0)
 				return null;
 
-			string strWhere=" select top "+count+" * from "+tableName+" where enableSale=1  and Deleted=0  order by  onTop Desc , productId desc ";
-			return Query(strWhere);
+			string sql=" select top "+count+" * from "+tableName+" where enableSale=1  and Deleted=0  order by  onTop Desc , productId desc ";
+			return Query(sql);
 			
 		}
 
@@ -560,8 +560,8 @@ namespace MyShop.AccessDAL
 			if(count==0)
 				return null;
 
-			string strWhere=" select top "+count+" * from "+tableName+" where enableSale=1 and ishot=1  and Deleted=0   order by  onTop Desc ,productId desc ";
-			return Query(strWhere);
+			string sql=" select top "+count+" * from "+tableName+" where enableSale=1 and ishot=1  and Deleted=0   order by  onTop Desc ,productId desc ";
+			return Query(sql);
 			
 			
 		}
@@ -574,8 +574,8 @@ namespace MyShop.AccessDAL
 			if(count==0)
 				return null;
 
-			string strWhere=" select top "+count+" * from "+tableName+" where enableSale=1 and isElite=1  and Deleted=0 order by  onTop Desc , productId desc ";
-			return Query(strWhere);
+			string sql=" select top "+count+" * from "+tableName+" where enableSale=1 and isElite=1  and Deleted=0 order by  onTop Desc , productId desc ";
+			return Query(sql);
 		}
 		
 		/// <summary>

@@ -379,11 +379,11 @@ namespace MyShop.AccessDAL
             int result = Database.ExecuteNonQuery(" Delete * From [" + tableName + "] Where [userId] = " + userId);
             if (result < 1) return -1;
 
-            Order bllOrder = new Order();
-            DataSet ds = bllOrder.GetDataSet(" [clientId] = " + userId);
+            Order order = new Order();
+            DataSet ds = order.GetDataSet(" [clientId] = " + userId);
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                bllOrder.DeleteOrderByOrderId(Convert.ToInt32(dr["orderId"]));
+                order.DeleteOrderByOrderId(Convert.ToInt32(dr["orderId"]));
             }
             return result;
         }
