@@ -231,30 +231,30 @@ namespace MyShop.AccessDAL
         /// </summary>
         public DataSet QuickSearch(int searchType)
         {
-             string tempStr ;
+             string strWhere ;
 
             switch (searchType)
             {
                 case 1:   //置顶
-                    tempStr = " [IsSelected] = 1 order by Id Desc";
+                    strWhere = " [IsSelected] = 1 order by Id Desc";
                     break;
                 case 2:   //今天
-                    tempStr = " DateDiff('d',addTime,now()) = 0  order by Id Desc ";
+                    strWhere = " DateDiff('d',addTime,now()) = 0  order by Id Desc ";
                     break;
                 case 3:   //本周
-                    tempStr = " DateDiff('ww',addTime,now()) = 0  order by Id Desc ";
+                    strWhere = " DateDiff('ww',addTime,now()) = 0  order by Id Desc ";
                     break;
                 case 4:   //本月
-                    tempStr = "  DateDiff('m',addTime,now()) = 0 order by Id Desc ";
+                    strWhere = "  DateDiff('m',addTime,now()) = 0 order by Id Desc ";
                     break;
                 case 5:   //最近3月
-                    tempStr = "  DateDiff('m',addTime,now()) <= 3 order by Id Desc ";
+                    strWhere = "  DateDiff('m',addTime,now()) <= 3 order by Id Desc ";
                     break;
                 default:  //3月前
-                    tempStr = "  DateDiff('m',addTime,now()) > 3  order by Id Desc";
+                    strWhere = "  DateDiff('m',addTime,now()) > 3  order by Id Desc";
                     break;
             } 
-            return  GetDataSet(tempStr);
+            return  GetDataSet(strWhere);
         }
 
         /// <summary>

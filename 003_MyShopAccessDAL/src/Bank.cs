@@ -136,7 +136,7 @@ namespace MyShop.AccessDAL
         #region 查
         public bool Exist(string filter)
         {
-            bool flag = false;
+            bool exists = false;
             string strSql = "select * from " + tableName;
             if (!string.IsNullOrEmpty(filter))
             {
@@ -147,7 +147,7 @@ namespace MyShop.AccessDAL
                 DataSet ds = Database.ExecuteDataSet(strSql);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    flag = true;
+                    exists = true;
                 }
             }
             catch (Exception ex)
@@ -155,7 +155,7 @@ namespace MyShop.AccessDAL
                 throw ex;
             }
 
-            return flag;
+            return exists;
 
         }
 

@@ -278,29 +278,29 @@ namespace MyShop.AccessDAL
         public DataSet QuickSearch(int searchType)
         {
             string strSql = "Select * From " + this.tableName + " ";
-            string tempStr = "";
+            string strWhere = "";
 
             switch (searchType)
             {
                 case 1:  //10天内
-                    tempStr = " Where   DateDiff('d',DateAndTime,now()) < 10 ";
+                    strWhere = " Where   DateDiff('d',DateAndTime,now()) < 10 ";
                     break;
                 case 2:  //1个月内
-                    tempStr = " Where DateDiff('m',DateAndTime,now()) < 1 ";
+                    strWhere = " Where DateDiff('m',DateAndTime,now()) < 1 ";
                     break;
                 case 3:  //充值
-                    tempStr = " Where  Income_Payout= 1 ";
+                    strWhere = " Where  Income_Payout= 1 ";
                     break;
                 case 4:  //提现
-                    tempStr = " Where  Income_Payout= 2 ";
+                    strWhere = " Where  Income_Payout= 2 ";
                     break;
                 case 5:  //消费
-                    tempStr = " Where  Income_Payout= 2 ";
+                    strWhere = " Where  Income_Payout= 2 ";
                     break;
 
             }
 
-            strSql += tempStr + " order by [ItemId] Desc ";
+            strSql += strWhere + " order by [ItemId] Desc ";
 
             return Database.ExecuteDataSet(strSql);
         }
@@ -315,21 +315,21 @@ namespace MyShop.AccessDAL
 				};
 
             string strSql = "Select * From " + this.tableName + " ";
-            string tempStr = "";
+            string strWhere = "";
             switch (field.ToLower())
             {
                 case "bankname":
-                    tempStr = " Where   Bank like '%' + @keywords + '%' ";
+                    strWhere = " Where   Bank like '%' + @keywords + '%' ";
                     break;
                 case "dateandtime":
-                    tempStr = " Where DateDiff('d',DateAndTime,@keywords) = 0  ";
+                    strWhere = " Where DateDiff('d',DateAndTime,@keywords) = 0  ";
                     break;
                 default:
-                    tempStr =" Where  [userName] like '%' + @keywords + '%' ";
+                    strWhere =" Where  [userName] like '%' + @keywords + '%' ";
                     break;
             }
 
-            strSql += tempStr + " order by [ItemId] Desc ";
+            strSql += strWhere + " order by [ItemId] Desc ";
 
             return Database.ExecuteDataSet(strSql, parameters);
         } 

@@ -285,7 +285,7 @@ namespace MyShop.AccessDAL
         public DataSet QuickSearch(int searchType)
         {
             string strWhere = "";
-            int num = 0;
+            int listAll = 0;
             switch (searchType)
             {
                 case 1:	//今日订单
@@ -328,10 +328,10 @@ namespace MyShop.AccessDAL
                     strWhere = " DeliverStatus = 3 order by InputTime Desc  ";
                     break;
                 default:
-                    num = 1;
+                    listAll = 1;
                     break;
             }
-            if (num == 1) return GetDataSet();
+            if (listAll == 1) return GetDataSet();
             else
                 return GetDataSet(strWhere);
         }
