@@ -224,17 +224,17 @@ namespace MyShop.AccessDAL
         ///</summary>
         public DataSet KeywordsSearch(string field, string keywords)
         {
-            string strSql = "";
+            string strWhere = "";
             string safeKeywords = (keywords ?? "").Replace("'", "''");
             if (field.ToLower() == "productkindname")
             {
-                strSql = "  productKindId in ( select productKindId from " + configInfo.TablePrefix + "ProductKinds  where productKindName like '%" + safeKeywords + "%' )  ";
+                strWhere = "  productKindId in ( select productKindId from " + configInfo.TablePrefix + "ProductKinds  where productKindName like '%" + safeKeywords + "%' )  ";
             }
             else
             {
-                strSql = " " + GetSearchField(field) + " like '%" + safeKeywords + "%'";
+                strWhere = " " + GetSearchField(field) + " like '%" + safeKeywords + "%'";
             }
-            return GetDataSet(strSql);
+            return GetDataSet(strWhere);
         }
         private static string GetSearchField(string field)
         {
