@@ -202,23 +202,23 @@ namespace MyShop.AccessDAL
 
         public int Admin_Shop_Cart_Delete(int type)
         {
-            string sql;
+            string strWhere;
             switch (type)
             {
                 case 0:	//删除今天以前的购物车记录
-                    sql = " DateDiff('d',updateTime,now()) > 0 ";
+                    strWhere = " DateDiff('d',updateTime,now()) > 0 ";
                     break;
                 case 1: 	//删除本周以前的购物车记录
-                    sql = " DateDiff('ww',updateTime,now()) > 0  ";
+                    strWhere = " DateDiff('ww',updateTime,now()) > 0  ";
                     break;
                 case 2:	//删除本月以前的购物车记录			
-                    sql = "  DateDiff('m',updateTime,now()) > 0 ";
+                    strWhere = "  DateDiff('m',updateTime,now()) > 0 ";
                     break;
                 default:	//删除3个月前的购物车记录
-                    sql = "  DateDiff('m',updateTime,now()) > 3 ";
+                    strWhere = "  DateDiff('m',updateTime,now()) > 3 ";
                     break;
             }
-            return Delete(sql);
+            return Delete(strWhere);
         }
         #endregion
     }
