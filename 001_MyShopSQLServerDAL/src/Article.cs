@@ -264,22 +264,22 @@ namespace MyShop.SQLServerDAL
         /// <param name="classId"></param>
         /// <param name="deleted"></param>
         /// <returns></returns>
-        public DataSet QuickSearch(int channelId,int classId,string articlOptionFilter, bool deleted)
+        public DataSet QuickSearch(int channelId,int classId,string articleOptionFilter, bool deleted)
         {
             int intDel = deleted ? 1 : 0;
             string strSql = " [channelId] = " + channelId;
             strSql = classId == -1 ? strSql : strSql + " and [classId] = " + classId;
-            strSql = String.IsNullOrEmpty(articlOptionFilter.Trim()) ? strSql : strSql + " and " + articlOptionFilter;
+            strSql = String.IsNullOrEmpty(articleOptionFilter.Trim()) ? strSql : strSql + " and " + articleOptionFilter;
             strSql = strSql + "   and [deleted] = " + intDel + "   order by [articleId] Desc ";
             return GetDataSet(strSql);
         }
 
-        public DataSet KeywordsSearch(int channelId, int classId, string articlOptionFilter, string field, string keywords, bool deleted)
+        public DataSet KeywordsSearch(int channelId, int classId, string articleOptionFilter, string field, string keywords, bool deleted)
         {
             int intDel = deleted ? 1 : 0;
             string strSql = " [channelId] = " + channelId;
             strSql = classId == -1 ? strSql : strSql + " and [classId] = " + classId;
-            strSql = String.IsNullOrEmpty(articlOptionFilter.Trim()) ? strSql : strSql + " and " + articlOptionFilter;
+            strSql = String.IsNullOrEmpty(articleOptionFilter.Trim()) ? strSql : strSql + " and " + articleOptionFilter;
             strSql = strSql + " and  [" + (field ?? "").Replace("]", "]]") + "] like '%" + (keywords ?? "").Replace("'", "''") + "%'  order by   articleId desc ";
             return GetDataSet(strSql);
         }

@@ -350,12 +350,12 @@ namespace MyShop.AccessDAL
 		/// <summary>
 		/// 快速搜索
 		/// </summary>
-		public DataSet QuickSearch(int channelId, int classId, string articlOptionFilter,  bool deleted)
+		public DataSet QuickSearch(int channelId, int classId, string articleOptionFilter,  bool deleted)
 		{
 			int _deleted = deleted ? 1 : 0;
 			string _filter = " [channelId] = " + channelId +"";
 			_filter = classId == -1 ? _filter : _filter + " and [classId] = " + classId + "";
-			_filter = string.IsNullOrEmpty(articlOptionFilter.Trim()) ? _filter : _filter + " and " + articlOptionFilter;
+			_filter = string.IsNullOrEmpty(articleOptionFilter.Trim()) ? _filter : _filter + " and " + articleOptionFilter;
 			_filter += "   and [deleted] = " + _deleted + "";
 			_filter += "   order by [articleId] Desc ";
 
@@ -365,12 +365,12 @@ namespace MyShop.AccessDAL
 		/// <summary>
 		/// 按关键字搜索
 		/// </summary>
-		public DataSet KeywordsSearch(int channelId, int classId,string articlOptionFilter,  string field, string keywords, bool deleted)
+		public DataSet KeywordsSearch(int channelId, int classId,string articleOptionFilter,  string field, string keywords, bool deleted)
 		{
 			int _deleted = deleted ? 1 : 0 ;
 			string _filter = " [channelId] = " + channelId +"";
 			_filter = classId == -1 ? _filter : _filter + " and [classId] = " + classId + "";
-			_filter = string.IsNullOrEmpty(articlOptionFilter.Trim()) ? _filter : _filter + " and " + articlOptionFilter;
+			_filter = string.IsNullOrEmpty(articleOptionFilter.Trim()) ? _filter : _filter + " and " + articleOptionFilter;
             _filter += " and  [" + (field ?? "").Replace("]", "") + "] like '%" + (keywords ?? "").Replace("'", "''") + "%'  order by   articleId desc ";
 			
 			return GetDataSet(_filter);

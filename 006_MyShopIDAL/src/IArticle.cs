@@ -17,8 +17,8 @@ namespace MyShop.IDAL
         ArticleInfo GetModel(DataRow dr);
         DataSet Query(string sql);
         int Update(ArticleInfo model, string filter);
-        DataSet QuickSearch(int channelId, int classId, string articlOptionFilter, bool deleted);
-        DataSet KeywordsSearch(int channelId, int classId, string articlOptionFilter, string field, string keywords, bool deleted);
+        DataSet QuickSearch(int channelId, int classId, string articleOptionFilter, bool deleted);
+        DataSet KeywordsSearch(int channelId, int classId, string articleOptionFilter, string field, string keywords, bool deleted);
         DataSet GetLastArticles(int count);
         DataSet GetHotArticles(int count);
         DataSet GetRecommendedArticles(int count);
